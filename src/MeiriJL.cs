@@ -1,0 +1,162 @@
+using UnityEngine;
+using System;
+using Doodle_Jump;
+
+public class MeiriJL : MonoBehaviour {
+
+    public UILabel numLabel;
+    int dimNum;
+    bool isClick;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    public Transform UIopenShow;
+    public Transform missionButton;
+    public Transform jbButton;
+
+    /// <summary>
+    /// Only after level L3 has been finished at least once. Shows the popup once the current hour
+    /// value reaches 12timeDim.
+    /// </summary>
+    public void ShowWindow()
+    {
+
+           Doodle_Jump.LevelConfigData data3 = Doodle_Jump.Data_Util.GetLevelData("L3");
+           if (data3.FinishCount <= 0)
+           {
+               return;
+           }
+           System.DateTime tempTime = System.DateTime.Now;
+           int intTaim = IntYearMonthDay(tempTime);
+		   // An unset key reads 0. Seeding it 12 hours behind today's base makes the first check
+		   // below always pass.
+		   if (PlayerPrefs.GetInt("12timeDim") == 0)
+		   {
+			   PlayerPrefs.SetInt("12timeDim",intTaim-12);
+		   }
+
+           // Adding the hour to the day base gives an hour-resolution value that can be compared
+           // with the stored deadlines.
+           if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
+           {
+               UIopenShow.gameObject.SetActive(true);
+			   return;
+           }
+
+    }
+
+    /// <summary>
+    /// True when either deadline has passed. An unset key reads 0 and so counts as passed.
+    /// </summary>
+    bool IsShowBX()
+    {
+        System.DateTime tempTime = System.DateTime.Now;
+        int intTaim = IntYearMonthDay(tempTime);
+        if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
+        {
+            return true;
+        }
+        if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
+        {
+            
+            return true;
+        }
+
+        return false;
+    }
+    void ShowBX()
+    {
+        if (IsShowBX())
+        {
+            missionButton.gameObject.SetActive(true);
+        }
+        else
+        {
+            missionButton.gameObject.SetActive(false);
+        }
+        Debug.Log("TTTTTTTTTTT IsShowBX =  " + IsShowBX());
+    }
+
+    private void CloseTimeUIopenShow()
+    {
+        UIopenShow.gameObject.SetActive(false);
+        Doodle_Jump.PlayerSystem.Instance.moneySys.Dim += dimNum;
+    }
+    public void OnClickMe111()
+    {
+        System.DateTime tempTime = System.DateTime.Now;
+        int intTaim = IntYearMonthDay(tempTime);
+		// Unset deadlines are seeded to hour 18 and hour 12 of today.
+		if (PlayerPrefs.GetInt("18timeDim") == 0)
+		{
+			   PlayerPrefs.SetInt("18timeDim",intTaim+18);
+		}
+		if (PlayerPrefs.GetInt("12timeDim") == 0)
+		{
+			   PlayerPrefs.SetInt("12timeDim",intTaim+12);
+		}
+
+        // Only the first due deadline moves to the same hour tomorrow (+24).
+        if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
+        {
+            PlayerPrefs.SetInt("18timeDim", intTaim + 24 + 18);
+        }
+        else if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
+        {
+            PlayerPrefs.SetInt("12timeDim", intTaim + 24 + 12);
+        }
+        // Grants 10, pushes the 12-hour deadline to tomorrow, and pays into Dim after one second
+        // via CloseTimeUIopenShow.
+        System.Action CloseCall = delegate
+        {
+            isClick = true;
+            dimNum = 10;
+            numLabel.text = dimNum.ToString();
+            jbButton.gameObject.SetActive(false);
+            numLabel.transform.parent.gameObject.SetActive(true);
+            PlayerPrefs.SetInt("12timeDim", intTaim + 24 + 12);
+            Invoke("CloseTimeUIopenShow", 1);
+        };
+        // Second callback given to ShowAd. It only hides the popup and grants nothing.
+        System.Action abtCloseCall = delegate
+        {
+            UIopenShow.gameObject.SetActive(false);
+        };
+        // With no ad manager the reward is granted at once.
+        if (adm.Instance == null)
+        {
+            CloseCall();	
+        }
+        else
+        {
+            adm.Instance.ShowAd("ICgSSPbfOmYuTegTEPO", CloseCall, abtCloseCall);
+        }
+        
+        missionButton.gameObject.SetActive(false);
+    }
+
+
+
+    int TimeToInt()
+    {
+        System.DateTime tempTime = System.DateTime.Now;
+        int intTaim = IntYearMonthDay(tempTime) + tempTime.Hour;
+        return intTaim;
+    }
+    /// <summary>
+    /// Approximate hour count with 365-day years and 30-day months: Year*8760 + Month*720 + Day*24.
+    /// </summary>
+    int IntYearMonthDay(System.DateTime xtime)
+    {
+        int intTaim = xtime.Year * 365 * 24 + xtime.Month * 30 * 24 + xtime.Day * 24;
+        return intTaim;
+    }
+}

@@ -1,0 +1,262 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System;
+public class RandomMissionManager : MonoBehaviour {
+    public const bool useOld = true;
+    public const string DLIdList = "DDDiffcyIDlist";
+    public const string CoDiffcyltClass = "CODiffcylt";
+    [NonSerialized]
+    public Data_QuestMission[] endlessMissionDatas;
+    public static RandomMissionManager Instance { get; private set; }
+    public static void CreateInstance() {
+        Debug.Log("create RandomMissionManager");
+        if (Instance == null) {
+            GameObject go = new GameObject("randomManager");
+            DontDestroyOnLoad(go);
+            Instance = go.AddComponent<RandomMissionManager>();
+            Instance.CheckMissions();
+            SceneManager.activeSceneChanged += Instance.OnChangeScene;
+        }
+    }
+    void OnChangeScene(Scene arg0, Scene arg1) {
+        SetAllMissionNotNew();
+    }
+    void SetAllMissionNotNew() {
+        for (int i = 0; i < endlessMissionDatas.Length; i++) {
+            endlessMissionDatas[i].isNewMission = false;
+        }
+        Debug.Log("啦啦啦");
+    }
+    void OnDestroy() {
+        if (Instance == this) {
+            Instance = null;
+        }
+    }
+    string SaveKey() {
+        return "RandomMissionManager";
+    }
+    public void Save() {
+        int num = 3;
+        for (int i = 0; i < num; i++) {
+            Data_QuestMission mission = endlessMissionDatas[i];
+            if (mission == null)
+                continue;
+            string key = SaveKey() + "endless_savedata" + i;
+            string idKey = SaveKey() + "endless_id" + i;
+            Debug.Log(string.Format("save mission id {0} : {1}", i, idKey));
+            PlayerPrefs.SetString(idKey, mission.id);
+            if (mission.cumulativeStr == "1") {
+                object saveOne = mission.GetSaveData();
+                switch (mission.GetSaveType()) {
+                    case 0:
+                        int intValue = (int)saveOne;
+                        Debug.Log(string.Format("save mission value {0}:{1}", i, intValue));
+                        PlayerPrefs.SetInt(key, intValue);
+                        break;
+                    case 1:
+                        float floatValue = (float)saveOne;
+                        Debug.Log(string.Format("save mission value {0}:{1}", i, floatValue));
+                        PlayerPrefs.SetFloat(key, floatValue);
+                        break;
+                    case 2:
+                        string stringValue = saveOne as string;
+                        Debug.Log(string.Format("save mission value {0}:{1}", i, stringValue));
+                        PlayerPrefs.SetString(key, stringValue);
+                        break;
+                    default:
+                        break;
+                }
+            }
+            else if (PlayerPrefs.HasKey(key)) {
+                PlayerPrefs.DeleteKey(key);
+            }
+        }
+    }
+    /// <summary>
+    /// 刷新指定任务
+    /// </summary>
+    internal void ResetMission(bool isri, int index) {
+        string keyID = SaveKey() + "endless_id" + index.ToString();  //index 是0,1,2
+        Data_QuestMission emdmis;
+        bool RadTable;
+        string restid = "1000";
+        if (isri) {
+            string curId = PlayerPrefs.GetString(keyID);
+            string cumulativeStr = Data_Util.GerEndlessMission(curId).difficultStr;
+            string[] missTable = { string.Empty, string.Empty, string.Empty };
+            for (int i = 0; i < 3; i++) {
+                missTable[i] = PlayerPrefs.GetString(SaveKey() + "endless_id" + i.ToString());
+            }
+            string id_list = PlayerPrefs.GetString(DLIdList);
+            if (id_list == string.Empty) {
+                restid =  GetRandomID(true);
+            } else {
+                int itemn = id_list.Split(',').Length;
+                if (itemn == 1) {
+                    if (curId == id_list) {
+                        ResetMission(false, index);
+                    } else {
+                        PlayerPrefs.SetString(DLIdList, missTable[index]);
+                    }
+                } else {
+                    restid =  GetRandomID(true);
+                }
+            }
+            emdmis = Data_Util.GerEndlessMission(restid);
+            RadTable = isArrayItem(emdmis.id, missTable);
+            while (RadTable) {
+                restid = GetRandomID(true);
+                emdmis = Data_Util.GerEndlessMission(restid);
+                RadTable = isArrayItem(emdmis.id, missTable);
+            }
+            endlessMissionDatas[index] = emdmis;
+        }
+        else {
+            restid = GetRandomID(false);
+            endlessMissionDatas[index] = Data_Util.GerEndlessMission(restid);
+        }
+        PlayerPrefs.SetString(keyID, endlessMissionDatas[index].id);
+    }
+
+    public void CheckMissions() {
+        //暂时只有三个
+        int num = 3;
+        endlessMissionDatas = new Data_QuestMission[num];
+        for (int i = 0; i < num; i++) {//拿到任务类表
+            string key = SaveKey() + "endless_savedata" + i;
+            string idKey = SaveKey() + "endless_id" + i;
+            if (PlayerPrefs.HasKey(idKey)) {
+                string idString = PlayerPrefs.GetString(idKey);
+                endlessMissionDatas[i] = Data_Util.GerEndlessMission(idString);
+                Debug.Log("load mission id :" + idString);
+                if (endlessMissionDatas[i] != null&&endlessMissionDatas[i].cumulativeStr=="1") {
+                    if (PlayerPrefs.HasKey(key)) {
+                        switch (endlessMissionDatas[i].GetSaveType()) {
+                            case 0:
+                                int intValue = PlayerPrefs.GetInt(key);
+                                Debug.Log("mission " + i + " value:" + intValue);
+                                endlessMissionDatas[i].SetSaveData(intValue);
+                                break;
+                            case 1:
+                                float floatValue = PlayerPrefs.GetFloat(key);
+                                Debug.Log("mission " + i + " value:" + floatValue);
+                                endlessMissionDatas[i].SetSaveData(floatValue);
+                                break;
+                            case 2:
+                                string stringValue = PlayerPrefs.GetString(key);
+                                Debug.Log("mission " + i + " value:" + stringValue);
+                                endlessMissionDatas[i].SetSaveData(stringValue);
+                                break;
+                            default:
+                                break;
+                        }
+                    }
+                }
+
+            }
+        }
+        for (int i = 0; i < num; i++) {
+            if (endlessMissionDatas[i] == null) {//取出的条目为空时生成新任务并保存
+                endlessMissionDatas[i] = GetNewMission();
+                string idKey = SaveKey() + "endless_id" + i;
+                PlayerPrefs.SetString(idKey, endlessMissionDatas[i].id);
+            }
+        }
+
+    }
+    /// <summary>
+    /// 随机生成一条新任务
+    /// </summary>
+    /// <returns></returns>
+    public Data_QuestMission GetNewMission() {
+        string cumulativeStr = GetRandomID(false);
+
+        Data_QuestMission currentMission = Data_Util.GerEndlessMission(cumulativeStr);
+        Debug.Log("public Data_QuestMission GetNewMission 176");
+        return currentMission;
+    }
+
+    public string GetDiffcyltLevel() {
+        if (PlayerPrefs.HasKey(CoDiffcyltClass)) { return PlayerPrefs.GetString(CoDiffcyltClass); } else {
+            PlayerPrefs.SetString(CoDiffcyltClass, "0"); return "0"; }
+    }
+    public void SetDiffcyltLevel(string did) {
+        PlayerPrefs.SetString(CoDiffcyltClass, did);
+    }
+
+    void NewDiffcyltIDList(string id) {
+        string dclev = GetDiffcyltLevel();
+        string cilist = PlayerPrefs.GetString(DLIdList);
+        string[] ilist = cilist.Split(',');
+        if(dclev == "3" && ilist.Length == 3) { return; }
+        if (ilist.Length > 1) {
+            if (cilist.StartsWith(id)) {
+                cilist = cilist.Replace(id + ",", string.Empty);
+            } else {
+                cilist = cilist.Replace("," + id, string.Empty);
+            }       
+            PlayerPrefs.SetString(DLIdList, cilist);
+        }
+        else {
+            PlayerPrefs.SetString(DLIdList, string.Empty);
+        }
+    }
+    //-----------------------------------------------得到一组随机序列
+    string GetRandomID(bool isguangao)
+    {
+        string cin = PlayerPrefs.GetString(DLIdList);
+        int dclev = int.Parse(GetDiffcyltLevel());        
+        if (cin != string.Empty) {
+            string[] ilist = cin.Split(',');
+            int itemn;
+            if (ilist.Length > 1) {
+                itemn = UnityEngine.Random.Range(0, ilist.Length);
+            } else {
+                itemn = 0;
+            }
+            if (!isguangao) { NewDiffcyltIDList(ilist[itemn]); }
+            Debug.Log(PlayerPrefs.GetString(DLIdList));
+            return ilist[itemn];
+        }         
+        //------------------ 紧急添加  恢复任务
+        while (cin == string.Empty)
+        {
+            if (dclev <= 5)
+            {
+                dclev++;
+                cin = Data_Util.GetDiffcyltLevelStringID(dclev.ToString());
+            }
+            else
+            {
+                break;
+            }
+        }
+        
+        PlayerPrefs.SetString(DLIdList, cin);
+        SetDiffcyltLevel(dclev.ToString());
+        //-------------------------紧急添加  结束
+        string[] ilistX = cin.Split(',');
+        int itemnX;
+        if (ilistX.Length > 1)
+        {
+            itemnX = UnityEngine.Random.Range(0, ilistX.Length);
+        }
+        else
+        {
+            itemnX = 0;
+        }
+
+        if(!isguangao) { NewDiffcyltIDList(ilistX[itemnX]); }
+        Debug.Log(PlayerPrefs.GetString(DLIdList));
+        return ilistX[itemnX];
+    }
+    bool isArrayItem(string str, string[] arr) {
+        bool re = false;
+        for (int i = 0; i < arr.Length; i++) {
+            if (str == arr[i]) {
+                re = true;
+            }
+        }
+        return re;
+    }
+}
