@@ -41,7 +41,7 @@ public class JJTimeUI : MonoBehaviour
             return;
         }
 
-        if (LevelManager.Instance.gameState != (int)LevelManager.GameState.Start)
+        if (LevelManager.Instance.gameState != (int)GameConst.GameState.GameRuning)
         {
             myTr.localPosition = new Vector3(1535, 0, 0);
             return;

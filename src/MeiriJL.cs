@@ -29,7 +29,7 @@ public class MeiriJL : MonoBehaviour {
     public void ShowWindow()
     {
 
-           Doodle_Jump.LevelConfigData data3 = Doodle_Jump.Data_Util.GetLevelData("L3");
+           Data_LevelData data3 = Data_Util.GetLevelData("L3");
            if (data3.FinishCount <= 0)
            {
                return;
@@ -88,7 +88,7 @@ public class MeiriJL : MonoBehaviour {
     private void CloseTimeUIopenShow()
     {
         UIopenShow.gameObject.SetActive(false);
-        Doodle_Jump.PlayerSystem.Instance.moneySys.Dim += dimNum;
+        PlayerSystem.Instance.moneySys.Dim += dimNum;
     }
     public void OnClickMe111()
     {

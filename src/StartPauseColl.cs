@@ -28,7 +28,7 @@ public class StartPauseColl : MonoBehaviour
 
     void Update()
     {
-        if (LevelManager.Instance != null && LevelManager.Instance.gameState == LevelManager.State.Playing)
+        if (LevelManager.Instance != null && LevelManager.Instance.gameState == GameConst.GameState.GameRuning)
         {
             // Deactivates itself once play begins, so only presses before that reach ClickScreen.
             gameObject.SetActive(false);

@@ -5,7 +5,7 @@ public class TiliManager : MonoBehaviour
 {
 	public static Action onTiliChange;
 	/// <summary>
-	/// Index 0 is the price and index 1 the currency type passed to PlayerSystem.
+	/// Index 0 is the currency type and index 1 the price passed to PlayerSystem.
 	/// </summary>
 	public static readonly int[] buyTiliConst = new int[] { 1, 100 };
 	public static readonly int[] buyTiliwuxianCost = new int[] { 2, 2 };
@@ -188,7 +188,7 @@ public class TiliManager : MonoBehaviour
 		int type = TiliManager.buyTiliConst[1];
 		if (PlayerSystem.Instance.EnoughMoney(cost, type))
 		{
-			PlayerSystem.Instance.PayMoney(cost, type, em);
+			PlayerSystem.Instance.PayMoney(cost, type, em, null);
 		}
 		else
 		{

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BosMove : MonoBehaviour
+{
+    public float speed;
+}

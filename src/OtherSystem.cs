@@ -1,0 +1,6 @@
+/// <summary>
+/// The player's "other system" is the attribute system.
+/// </summary>
+public class OtherSystem : AttributeSystem
+{
+}
