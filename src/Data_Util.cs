@@ -1,5 +1,6 @@
-using UnityEngine;
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Reads the data tables in Resources/csvdata.
@@ -49,61 +50,54 @@ public static class Data_Util
         return rows;
     }
 
+    /// <summary>
+    /// A table's records by their first field.
+    /// </summary>
+    static Dictionary<string, T> LoadTable<T>(string path, Func<string[], T> make)
+    {
+        Dictionary<string, T> table = new Dictionary<string, T>();
+        foreach (string[] row in LoadRows(path))
+        {
+            table[row[0].Trim()] = make(row);
+        }
+        return table;
+    }
+
+    static T Find<T>(Dictionary<string, T> table, string id) where T : class
+    {
+        T found;
+        if (id != null && table.TryGetValue(id, out found))
+        {
+            return found;
+        }
+        return null;
+    }
+
     public static Data_Character GetCharacter(string id)
     {
         if (characters == null)
         {
-            characters = new Dictionary<string, Data_Character>();
-            foreach (string[] row in LoadRows(CharacterPath))
-            {
-                Data_Character data = new Data_Character(row);
-                characters[data.id] = data;
-            }
+            characters = LoadTable(CharacterPath, p => new Data_Character(p));
         }
-        Data_Character character;
-        if (id != null && characters.TryGetValue(id, out character))
-        {
-            return character;
-        }
-        return null;
+        return Find(characters, id);
     }
 
     public static Data_Ride GetRide(string id)
     {
         if (rides == null)
         {
-            rides = new Dictionary<string, Data_Ride>();
-            foreach (string[] row in LoadRows(RidePath))
-            {
-                Data_Ride data = new Data_Ride(row);
-                rides[data.id] = data;
-            }
+            rides = LoadTable(RidePath, p => new Data_Ride(p));
         }
-        Data_Ride ride;
-        if (id != null && rides.TryGetValue(id, out ride))
-        {
-            return ride;
-        }
-        return null;
+        return Find(rides, id);
     }
 
     public static Data_LevelData GetLevelData(string name)
     {
         if (levels == null)
         {
-            levels = new Dictionary<string, Data_LevelData>();
-            foreach (string[] row in LoadRows(LevelPath))
-            {
-                Data_LevelData data = new Data_LevelData(row);
-                levels[data.name] = data;
-            }
+            levels = LoadTable(LevelPath, p => new Data_LevelData(p));
         }
-        Data_LevelData level;
-        if (name != null && levels.TryGetValue(name, out level))
-        {
-            return level;
-        }
-        return null;
+        return Find(levels, name);
     }
 
     static List<string[]> MissionRows
@@ -130,7 +124,7 @@ public static class Data_Util
                 continue;
             }
             string[] p = new string[9];
-            System.Array.Copy(row, p, 9);
+            Array.Copy(row, p, 9);
             switch (row[9].Trim())
             {
                 case "CollectGold":

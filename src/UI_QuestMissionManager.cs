@@ -7,6 +7,11 @@ public static class UI_QuestMissionManager
     /// </summary>
     public static void ShowQuestPanel(Transform panel, bool show)
     {
+        // The panel is found only while active, so showing it re-enables it for the group to be picked again.
+        if (show)
+        {
+            panel.gameObject.SetActive(false);
+        }
         panel.gameObject.SetActive(show);
     }
 }

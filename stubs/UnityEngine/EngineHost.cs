@@ -227,7 +227,10 @@ namespace UnityEngine
                 return;
             }
             var trees = new List<GameObject>();
+            // Gathered as active, so that a deactivated tree still reaches OnDisable.
+            go.activeSelf_ = true;
             Gather(go, false, trees);
+            go.activeSelf_ = value;
             foreach (GameObject g in trees)
             {
                 foreach (Component c in g.components.ToArray())
@@ -384,10 +387,9 @@ namespace UnityEngine
             Time.BeginFrame(FrameSeconds);
             Starts();
             int fixedSteps = 0;
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time && fixedSteps < 8)
+            while (fixedSteps < 8 && Time.BeginFixed())
             {
                 fixedSteps++;
-                Time.BeginFixed();
                 Each(Live(), "FixedUpdate");
                 foreach (GameObject go in AllObjects(false))
                 {
@@ -397,12 +399,10 @@ namespace UnityEngine
                         body.Simulate(Time.fixedDeltaTime);
                     }
                 }
-                Time.EndFixed();
+                Time.EndFixed(false);
             }
-            if (fixedSteps == 8)
-            {
-                Time.fixedTime = Time.time;
-            }
+            // Past 8 fixed steps in a frame the rest are dropped, as the engine's maximum step does.
+            Time.EndFixed(fixedSteps == 8);
             Starts();
             List<MonoBehaviour> live = Live();
             Each(live, "Update");

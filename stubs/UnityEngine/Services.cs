@@ -7,40 +7,54 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; private set; }
+        // Kept in double, so that tiny scaled steps still add up.
+        static double time_, fixedTime_, realtime_;
+        static float frameDelta;
+
+        public static float time { get { return (float)time_; } }
+        public static float fixedTime { get { return (float)fixedTime_; } }
+        public static float realtimeSinceStartup { get { return (float)realtime_; } }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
-        public static float fixedTime { get; internal set; }
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        static float frameDelta;
 
         internal static void BeginFrame(float realSeconds)
         {
             frameCount++;
             unscaledDeltaTime = realSeconds;
-            realtimeSinceStartup += realSeconds;
+            realtime_ += realSeconds;
             frameDelta = realSeconds * Mathf.Max(timeScale, 0);
             deltaTime = frameDelta;
-            time += frameDelta;
+            time_ += frameDelta;
         }
 
-        internal static void BeginFixed()
+        /// <summary>Starts the next fixed step when one is due.</summary>
+        internal static bool BeginFixed()
         {
-            fixedTime += fixedDeltaTime;
+            if (fixedTime_ + fixedDeltaTime > time_)
+            {
+                return false;
+            }
+            fixedTime_ += fixedDeltaTime;
             deltaTime = fixedDeltaTime;
+            return true;
         }
 
-        internal static void EndFixed()
+        internal static void EndFixed(bool catchUp)
         {
             deltaTime = frameDelta;
+            if (catchUp)
+            {
+                fixedTime_ = time_;
+            }
         }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = fixedTime = frameDelta = 0;
+            time_ = fixedTime_ = realtime_ = 0;
+            deltaTime = unscaledDeltaTime = frameDelta = 0;
             frameCount = 0;
             timeScale = 1;
             fixedDeltaTime = 0.02f;
@@ -126,7 +140,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName { get; internal set; }
+        public static string loadedLevelName { get; internal set; } = "";
         public static bool isEditor { get { return false; } }
 
         /// <summary>Set by the host.</summary>
