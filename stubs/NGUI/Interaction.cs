@@ -52,7 +52,6 @@ public class UIRoot : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-    public float value;
 }
 
 public class TypewriterEffect : MonoBehaviour

@@ -27,7 +27,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject_.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject_.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null) { gameObject_.SendMessage(methodName, value); }
-        public bool CompareTag(string t) { return gameObject_.tag == t; }
     }
 
     public class Behaviour : Component
@@ -46,8 +45,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabled_ && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -76,14 +73,9 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.method == methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return invokes.Exists(i => i.method == methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine(routine, null);
+            var co = new Coroutine(routine);
             coroutines.Add(co);
             EngineHost.Advance(co);
             return co;
@@ -92,31 +84,10 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             var routine = (IEnumerator)EngineHost.Call(this, methodName, null, false);
-            var co = new Coroutine(routine, methodName);
+            var co = new Coroutine(routine);
             coroutines.Add(co);
             EngineHost.Advance(co);
             return co;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in coroutines.FindAll(c => c.methodName == methodName))
-            {
-                co.done = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in coroutines)
-            {
-                co.done = true;
-            }
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -144,15 +115,13 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal readonly string methodName;
         internal float resumeAt;
         internal Coroutine waitFor;
         internal bool done;
 
-        internal Coroutine(IEnumerator routine, string methodName)
+        internal Coroutine(IEnumerator routine)
         {
             stack.Push(routine);
-            this.methodName = methodName;
         }
     }
 

@@ -229,7 +229,6 @@ namespace UnityEngine
 
         public void SetColor(string name, Color value) { properties[name] = value; }
         public void SetFloat(string name, float value) { properties[name] = value; }
-        public Color GetColor(string name) { object v; return properties.TryGetValue(name, out v) ? (Color)v : new Color(0, 0, 0, 0); }
         public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) ? (float)v : 0; }
     }
 

@@ -42,7 +42,6 @@ namespace UnityEngine
 
         public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
@@ -77,15 +76,6 @@ namespace UnityEngine
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-
-        public static Quaternion Euler(float ex, float ey, float ez)
-        {
-            double r = Math.PI / 360;
-            double cx = Math.Cos(ex * r), sx = Math.Sin(ex * r), cy = Math.Cos(ey * r), sy = Math.Sin(ey * r);
-            double cz = Math.Cos(ez * r), sz = Math.Sin(ez * r);
-            return new Quaternion((float)(sx * cy * cz + cx * sy * sz), (float)(cx * sy * cz - sx * cy * sz),
-                (float)(cx * cy * sz - sx * sy * cz), (float)(cx * cy * cz + sx * sy * sz));
-        }
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
@@ -126,7 +116,6 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
         public static int Max(int a, int b) { return Math.Max(a, b); }
-        public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
@@ -144,39 +133,12 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (max - min) * value; }
     }
 
-    public struct Keyframe
-    {
-        public float time, value;
-
-        public Keyframe(float time, float value) { this.time = time; this.value = value; }
-    }
-
-    /// <summary>Linear between its keys; with no keys it returns t.</summary>
+    /// <summary>A curve set in the inspector; here the straight line from 0 to 1.</summary>
     public class AnimationCurve
     {
-        public Keyframe[] keys;
-
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
         public float Evaluate(float t)
         {
-            if (keys == null || keys.Length == 0)
-            {
-                return t;
-            }
-            if (t <= keys[0].time)
-            {
-                return keys[0].value;
-            }
-            for (int i = 1; i < keys.Length; i++)
-            {
-                if (t <= keys[i].time)
-                {
-                    Keyframe a = keys[i - 1], b = keys[i];
-                    return Mathf.Lerp(a.value, b.value, (t - a.time) / (b.time - a.time));
-                }
-            }
-            return keys[keys.Length - 1].value;
+            return t;
         }
     }
 }

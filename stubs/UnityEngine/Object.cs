@@ -244,11 +244,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string t)
-        {
-            return tag == t;
-        }
-
         /// <summary>Finds an active object by name or by a "a/b/c" path; a leading "/" starts at a root.</summary>
         public static GameObject Find(string name)
         {

@@ -81,7 +81,6 @@ namespace UnityEngine
             hostKeys.Add(name);
         }
 
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && held && !heldBefore; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !held && heldBefore; }
         public static bool GetKeyDown(string name) { return keys.Contains(name); }
@@ -187,7 +186,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
     }

@@ -7,14 +7,12 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface IUserProfile
     {
-        string userName { get; }
     }
 
     public interface ILocalUser : IUserProfile
     {
         bool authenticated { get; }
         IUserProfile[] friends { get; }
-        void Authenticate(Action<bool> callback);
         void LoadFriends(Action<bool> callback);
     }
 
@@ -30,10 +28,8 @@ namespace UnityEngine.SocialPlatforms
 
     internal class SignedOutUser : ILocalUser
     {
-        public string userName { get { return ""; } }
         public bool authenticated { get { return false; } }
         public IUserProfile[] friends { get { return new IUserProfile[0]; } }
-        public void Authenticate(Action<bool> callback) { callback(false); }
         public void LoadFriends(Action<bool> callback) { callback(false); }
     }
 }
