@@ -70,8 +70,12 @@ public class LevelManager : MonoBehaviour
 
     void Update()
     {
+        if (gameState != GameConst.GameState.GameRuning)
+        {
+            return;
+        }
         GameObject me = GameUlti.GetMeInLevel();
-        if (gameState == GameConst.GameState.GameRuning && me != null)
+        if (me != null)
         {
             // Units to meters, the scale ToolSpawner2 uses.
             Data_RecordLevel.Instance.runMeter = (me.transform.position.y - Data_RecordLevel.Instance.StartPoint.y) * 0.51f;

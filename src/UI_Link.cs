@@ -9,9 +9,10 @@ public class UI_Link : MonoBehaviour
     {
         foreach (Transform t in GetComponentsInChildren<Transform>(true))
         {
-            if (t.name == name && t.GetComponent<T>() != null)
+            T found = t.name == name ? t.GetComponent<T>() : null;
+            if (found != null)
             {
-                value = t.GetComponent<T>();
+                value = found;
                 return true;
             }
         }

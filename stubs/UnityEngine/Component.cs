@@ -83,7 +83,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            var routine = (IEnumerator)EngineHost.Call(this, methodName, null, false);
+            var routine = (IEnumerator)EngineHost.Send(this, methodName, null, false);
             var co = new Coroutine(routine);
             coroutines.Add(co);
             EngineHost.Advance(co);

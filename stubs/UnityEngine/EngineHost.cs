@@ -170,7 +170,7 @@ namespace UnityEngine
 
         // ---- lifetime ----
 
-        internal static void ComponentAdded(Component c)
+        internal static void WakeOrHold(Component c)
         {
             if (c.gameObject.isAsset)
             {
@@ -196,12 +196,12 @@ namespace UnityEngine
             if (!m.awoken)
             {
                 m.awoken = true;
-                Call(m, "Awake", null, false);
+                Send(m, "Awake", null, false);
             }
             if (m.enabled && !m.onEnabled && !m.destroyed && m.gameObject.activeInHierarchy)
             {
                 m.onEnabled = true;
-                Call(m, "OnEnable", null, false);
+                Send(m, "OnEnable", null, false);
             }
         }
 
@@ -210,7 +210,7 @@ namespace UnityEngine
             if (m.onEnabled)
             {
                 m.onEnabled = false;
-                Call(m, "OnDisable", null, false);
+                Send(m, "OnDisable", null, false);
             }
         }
 
@@ -221,16 +221,21 @@ namespace UnityEngine
                 return;
             }
             bool wasActive = go.activeInHierarchy;
+            var trees = new List<GameObject>();
+            // The active part of the tree: gathered before a deactivation, after an activation.
+            if (!value)
+            {
+                Gather(go, false, trees);
+            }
             go.activeSelf_ = value;
             if (go.isAsset || wasActive == go.activeInHierarchy)
             {
                 return;
             }
-            var trees = new List<GameObject>();
-            // Gathered as active, so that a deactivated tree still reaches OnDisable.
-            go.activeSelf_ = true;
-            Gather(go, false, trees);
-            go.activeSelf_ = value;
+            if (value)
+            {
+                Gather(go, false, trees);
+            }
             foreach (GameObject g in trees)
             {
                 foreach (Component c in g.components.ToArray())
@@ -239,7 +244,7 @@ namespace UnityEngine
                     {
                         if (value)
                         {
-                            if (building > 0) pending.Add(m); else Wake(m);
+                            WakeOrHold(m);
                         }
                         else
                         {
@@ -277,6 +282,16 @@ namespace UnityEngine
             doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
+        /// <summary>OnDisable, then OnDestroy for a component that woke.</summary>
+        static void Bury(MonoBehaviour m)
+        {
+            Sleep(m);
+            if (m.awoken)
+            {
+                Send(m, "OnDestroy", null, false);
+            }
+        }
+
         static void DestroyNow(Object obj)
         {
             if (obj == null)
@@ -293,11 +308,7 @@ namespace UnityEngine
                 }
                 if (c is MonoBehaviour m)
                 {
-                    Sleep(m);
-                    if (m.awoken)
-                    {
-                        Call(m, "OnDestroy", null, false);
-                    }
+                    Bury(m);
                 }
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
@@ -311,11 +322,7 @@ namespace UnityEngine
                 {
                     if (c is MonoBehaviour m && !m.destroyed)
                     {
-                        Sleep(m);
-                        if (m.awoken)
-                        {
-                            Call(m, "OnDestroy", null, false);
-                        }
+                        Bury(m);
                     }
                 }
             }
@@ -364,7 +371,7 @@ namespace UnityEngine
             {
                 if (Runs(m) && m.started)
                 {
-                    Call(m, message, null, false);
+                    Send(m, message, null, false);
                 }
             }
         }
@@ -376,7 +383,7 @@ namespace UnityEngine
                 if (Runs(m) && !m.started)
                 {
                     m.started = true;
-                    Call(m, "Start", null, true);
+                    Send(m, "Start", null, true);
                 }
             }
         }
@@ -444,7 +451,7 @@ namespace UnityEngine
                 {
                     inv.due += Mathf.Max(inv.rate, 0.0001f);
                 }
-                Call(m, inv.method, null, false);
+                Send(m, inv.method, null, false);
             }
         }
 
@@ -501,11 +508,6 @@ namespace UnityEngine
         // ---- messages ----
 
         /// <summary>Calls the named method with its one argument or none, private ones included; a coroutine is started.</summary>
-        internal static object Call(MonoBehaviour m, string name, object arg, bool startCoroutine)
-        {
-            return Send(m, name, arg, startCoroutine);
-        }
-
         internal static object Send(MonoBehaviour m, string name, object arg, bool startCoroutine)
         {
             Type type = m.GetType();
@@ -553,9 +555,9 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
-            building++;
-            GameObject copy;
-            try
+            GameObject copy = null;
+            // The clone wakes once it is whole.
+            Build(() =>
             {
                 copy = CopyTree(source, null, map);
                 foreach (KeyValuePair<object, object> pair in map.ToArray())
@@ -571,15 +573,7 @@ namespace UnityEngine
                     copy.transform.position = position.Value;
                     copy.transform.rotation = rotation.Value;
                 }
-            }
-            finally
-            {
-                building--;
-            }
-            if (building == 0)
-            {
-                Build(() => { });
-            }
+            });
             return original is GameObject ? copy : (Object)map[original];
         }
 
@@ -606,7 +600,7 @@ namespace UnityEngine
                     clone.Attach(go);
                     go.components.Add(clone);
                     map[c] = clone;
-                    ComponentAdded(clone);
+                    WakeOrHold(clone);
                 }
             }
             foreach (Transform child in source.transform.children)

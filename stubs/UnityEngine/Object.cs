@@ -160,7 +160,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
-            EngineHost.ComponentAdded(c);
+            EngineHost.WakeOrHold(c);
             return c;
         }
 
