@@ -59,10 +59,7 @@ public class IAPManager
         BillingStore.RestoreTransactions(delegate(Product p)
         {
             Debug.Log("Restored: " + p.definition.id);
-            if (buySuc != null)
-            {
-                buySuc(new PurchaseEventArgs(p));
-            }
+            SDKMessage.GetOrCreateInstance().BuyCallback(p.definition.id, true, string.Empty);
         });
     }
 }

@@ -73,13 +73,8 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("audioOffOn"));
         Assert.True(Find("UI Root/SetUp(Clone)/soundOff").activeSelf);
 
-        // A paid purchase made earlier comes back through the store's restore.
-        UnityEngine.Purchasing.BillingStore.MarkPaid("double");
-        EngineHost.StepSeconds(4);
-        SDKMessage.GetOrCreateInstance().Buy("double");
-        PlayerSystem.Instance.isDoubleGold = false;
         setUp.GetComponent<UISetUp>().Btn_Restore();
-        Assert.True(PlayerSystem.Instance.isDoubleGold);
+        Assert.False(PlayerSystem.Instance.isDoubleGold || TiliManager.Instance.isWuxian);
 
         Find("UI Root/SetUp(Clone)/backbutton").SendMessage("OnClick");
         Assert.Equal("UpgradeOut", setUp.GetComponent<Animation>().lastPlayed);
@@ -87,6 +82,22 @@ public class MenuTests : GameTest
         Assert.Equal("mainmenumoveIn", menu.lastPlayed);
         EngineHost.Step();
         Assert.Null(Find("UI Root/SetUp(Clone)"));
+
+        // Purchases made before a reinstall come back through the store's restore.
+        UnityEngine.Purchasing.BillingStore.MarkPaid("double");
+        UnityEngine.Purchasing.BillingStore.MarkPaid("tili");
+        EngineHost.StepSeconds(4);
+        SDKMessage.GetOrCreateInstance().Buy("double");
+        EngineHost.StepSeconds(5);
+        SDKMessage.GetOrCreateInstance().Buy("tili");
+        EngineHost.Reset();
+        EngineHost.RegisterScene("Main_level", Program.BuildMainLevel);
+        Application.LoadLevel("Main_level");
+        EngineHost.Step();
+        Find("UI Root/playMenu/setup").SendMessage("OnClick");
+        EngineHost.StepSeconds(1);
+        Find("UI Root/SetUp(Clone)").GetComponent<UISetUp>().Btn_Restore();
+        Assert.True(PlayerSystem.Instance.isDoubleGold && TiliManager.Instance.isWuxian);
     }
 
     [Fact]

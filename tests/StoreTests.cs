@@ -93,8 +93,9 @@ public class StoreTests : GameTest
         Assert.Equal("10", egg.label_miao.text);
 
         UIBuyTili buy = UIBuyTili.GetOrCreateIntance();
-        EngineHost.Step();
         buy.Show();
+        Assert.Same(buy.GetComponentInChildren<TweenScale>(), Assert.Single(buy.ts));
+        Assert.True(buy.ts[0].enabled);
         Assert.Equal("$2.99", buy.label_jiage.text);
         buy.Use100();
         Assert.True(UIStore.Instance.isShow);
