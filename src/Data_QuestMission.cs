@@ -408,7 +408,7 @@ public class Data_QuestMission_BreakStone : Data_QuestMission{
         }
         int per = 0;
         if (LevelManager.Instance!=null&&Data_RecordLevel.Instance!=null&&!isNewMission) {
-            per = Data_RecordLevel.Instance.curGetBugNum;
+            per = Data_RecordLevel.Instance.curGetStoneNum;
         }
         if (cumulativeStr == "1") {
             return per + cur;
@@ -512,7 +512,7 @@ public class Data_QuestMission_RideBeeNum : Data_QuestMission{
         }
         int per = 0;
         if (LevelManager.Instance != null && Data_RecordLevel.Instance != null&&!isNewMission) {
-            per = Data_RecordLevel.Instance.curGetZhiliaoNum;
+            per = Data_RecordLevel.Instance.curGetBeeNum;
         }
         if (cumulativeStr == "1") {
             return per + cur;

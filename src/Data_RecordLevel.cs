@@ -23,6 +23,8 @@ public class Data_RecordLevel
     public int curGetSpriteNum;
     public int curGetBugNum;
     public int curGetZhiliaoNum;
+    public int curGetStoneNum;
+    public int curGetBeeNum;
     /// <summary>
     /// The runMeter of each hit, in order.
     /// </summary>

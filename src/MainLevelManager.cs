@@ -214,17 +214,16 @@ public class MainLevelManager : MonoBehaviour
         tp.from = new Vector3(0, -270, 0);
         tp.animationCurve = animcurve;
 
-        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset += new Vector2(0, -300 * levelIndex);
+        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset = new Vector2(0, -300 * levelIndex);
     }
 
     void PanelMoveToLevel(int levelIndex)
     {
-        // Index 4 puts the root at y = 30 + 300 * 4 = 1230. The position is set outright but
-        // clipOffset is added to, so repeated calls keep shifting the clip.
+        // Index 4 puts the root at y = 30 + 300 * 4 = 1230.
         Vector3 endpos = new Vector3(0, 30 + LEVEL_SPACE * levelIndex, 0);
         levelsroot.transform.localPosition = endpos;
 
-        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset += new Vector2(0, -300 * levelIndex);
+        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset = new Vector2(0, -300 * levelIndex);
     }
 
     public void Btn_OnClickClassic()

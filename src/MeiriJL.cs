@@ -104,6 +104,8 @@ public class MeiriJL : MonoBehaviour {
 			   PlayerPrefs.SetInt("12timeDim",intTaim+12);
 		}
 
+        int last18 = PlayerPrefs.GetInt("18timeDim");
+        int last12 = PlayerPrefs.GetInt("12timeDim");
         // Only the first due deadline moves to the same hour tomorrow (+24).
         if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
         {
@@ -125,10 +127,13 @@ public class MeiriJL : MonoBehaviour {
             PlayerPrefs.SetInt("12timeDim", intTaim + 24 + 12);
             Invoke("CloseTimeUIopenShow", 1);
         };
-        // Second callback given to ShowAd. It only hides the popup and grants nothing.
+        // Second callback given to ShowAd. It hides the popup, grants nothing and puts the
+        // deadlines back, so the chest stays due.
         System.Action abtCloseCall = delegate
         {
             UIopenShow.gameObject.SetActive(false);
+            PlayerPrefs.SetInt("18timeDim", last18);
+            PlayerPrefs.SetInt("12timeDim", last12);
         };
         // With no ad manager the reward is granted at once.
         if (adm.Instance == null)

@@ -9,7 +9,10 @@ public class PlayerMove : MonoBehaviour {
     public int currentRoad;
     public float moveSpeed = 3;
     public float roadWidth = 1.6f;
-    float minWidht = Screen.width/5;
+    float minWidht;
+    void Awake() {
+        minWidht = Screen.width/5;
+    }
     IEnumerator MoveV(Vector3 dir) {
         float sum = 0;
         while (sum < roadWidth)

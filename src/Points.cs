@@ -32,6 +32,7 @@ public class Points : MonoBehaviour {
         }
     }
 }
+[System.Serializable]
 public class Point
 {
     public Vector3 pos;

@@ -95,7 +95,9 @@ public class RandomMissionManager : MonoBehaviour {
                 if (itemn == 1) {
                     if (curId == id_list) {
                         ResetMission(false, index);
+                        restid = endlessMissionDatas[index].id;
                     } else {
+                        restid = id_list;
                         PlayerPrefs.SetString(DLIdList, missTable[index]);
                     }
                 } else {
@@ -105,6 +107,10 @@ public class RandomMissionManager : MonoBehaviour {
             emdmis = Data_Util.GerEndlessMission(restid);
             RadTable = isArrayItem(emdmis.id, missTable);
             while (RadTable) {
+                // A list of current missions only is used up, as an empty one is.
+                if (Array.TrueForAll(PlayerPrefs.GetString(DLIdList).Split(','), id => isArrayItem(id, missTable))) {
+                    PlayerPrefs.SetString(DLIdList, string.Empty);
+                }
                 restid = GetRandomID(true);
                 emdmis = Data_Util.GerEndlessMission(restid);
                 RadTable = isArrayItem(emdmis.id, missTable);
@@ -190,11 +196,7 @@ public class RandomMissionManager : MonoBehaviour {
         string[] ilist = cilist.Split(',');
         if(dclev == "3" && ilist.Length == 3) { return; }
         if (ilist.Length > 1) {
-            if (cilist.StartsWith(id)) {
-                cilist = cilist.Replace(id + ",", string.Empty);
-            } else {
-                cilist = cilist.Replace("," + id, string.Empty);
-            }       
+            cilist = string.Join(",", Array.FindAll(ilist, s => s != id));
             PlayerPrefs.SetString(DLIdList, cilist);
         }
         else {
@@ -228,6 +230,9 @@ public class RandomMissionManager : MonoBehaviour {
             }
             else
             {
+                // Every level is used up: start over at the first.
+                dclev = 1;
+                cin = Data_Util.GetDiffcyltLevelStringID(dclev.ToString());
                 break;
             }
         }

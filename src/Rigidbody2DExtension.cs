@@ -17,7 +17,7 @@ using UnityEngine;
         Vector3 baseForce = dir.normalized * explosionForce * wearoff;
         body.AddForce(baseForce);
 
-        float upliftWearoff = 1f - upliftModifier / explosionRadius;
+        float upliftWearoff = wearoff * (1f - upliftModifier / explosionRadius);
         Vector3 upliftForce = Vector2.up * explosionForce * upliftWearoff;
         body.AddForce(upliftForce);
     }

@@ -139,7 +139,7 @@ public class Sprider : MonoBehaviour
         if (hitRedAlpha > 0)
         {
             hitRedAlpha -= Time.deltaTime * 20;
-            hitRed.color = new Vector4(hitRed.color.r, hitRed.color.b, hitRed.color.g, hitRedAlpha);
+            hitRed.color = new Vector4(hitRed.color.r, hitRed.color.g, hitRed.color.b, hitRedAlpha);
             if (hitRedAlpha < 0.1)
             {
                 hitRedAlpha = 0;

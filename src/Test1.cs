@@ -8,6 +8,10 @@ public class Test1 : MonoBehaviour
     {
         ma = new Material(Shader.Find("Custom/Test3"));
     }
+    void OnDestroy()
+    {
+        Destroy(ma);
+    }
     /// <summary>
     /// Draws the whole camera image through the Custom/Test3 material, with Float1 set to 1 every
     /// frame.

@@ -44,7 +44,7 @@ public class TiliManager : MonoBehaviour
 				lastSetTime = System.DateTime.Now;
 			}
 			int old = _curTili;
-			_curTili = value;
+			_curTili = Mathf.Clamp(value, 0, 6);
 			if (old != _curTili && onTiliChange != null)
 			{
 				onTiliChange();
@@ -132,8 +132,8 @@ public class TiliManager : MonoBehaviour
 		string key2 = this.GetType() + "lastSet";
 		string key3 = "tiliwuxian";
 		PlayerPrefs.SetInt(key, CurTili);
-		// Written with ToString and read back with DateTime.Parse, both in the current culture.
-		PlayerPrefs.SetString(key2, lastSetTime.ToString());
+		// Written in the round-trip format, which DateTime.Parse reads in any culture.
+		PlayerPrefs.SetString(key2, lastSetTime.ToString("o"));
 		if (isWuxian)
 		{
 			PlayerPrefs.SetInt(key3, 1);

@@ -93,7 +93,7 @@ public class UISetUp : MonoBehaviour {
             string outName = "UpgradeOut";
             AnimationState anis =thisAni[outName];
             thisAni.Play(outName);
-            Destroy(this.gameObject,anis.time);
+            Destroy(this.gameObject,anis.length);
         }
 
         if (onClickBack != null) {

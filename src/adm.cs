@@ -44,7 +44,7 @@ public class adm : MonoBehaviour
 
 		Instance = this;
 
-		Together.TGSDK.SetDebugModel(true);
+		Together.TGSDK.SetDebugModel(isDebug);
 		Together.TGSDK.SDKInitFinishedCallback = (msg) => {
 			// Becomes true only once the SDK reports that init is done.
 			IsFinishInit = true;
@@ -160,8 +160,7 @@ public class adm : MonoBehaviour
 			Log("AD=>AdShowFailedCallback 广告播放失败回调: " + msg);
 		};
 
-		// If no ad is ready and the device is online, a preload starts and neither callback runs
-		// for this attempt.
+		// If no ad is ready and the device is online, a preload starts and this attempt fails.
 		if(Together.TGSDK.CouldShowAd(sceneid))
 		{
 			Together.TGSDK.ShowAd (sceneid);
@@ -172,6 +171,10 @@ public class adm : MonoBehaviour
 			{
 				//当外部判断可以播广告了但调用CouldShowAd返回false时可以触发一次Preload
 				Together.TGSDK.PreloadAd();
+				if(adfail != null)
+				{
+					adfail();
+				}
 			}
 			else
 			{

@@ -49,6 +49,22 @@ public class LevelObjectsTests : GameTest
     }
 
     [Fact]
+    public void ExplosionUpliftWearsOffWithDistance()
+    {
+        Rigidbody2D[] bodies = new[] { 1f, 3f }.Select(x =>
+        {
+            var body = Obj("body" + x, null, typeof(Rigidbody2D)).GetComponent<Rigidbody2D>();
+            body.gravityScale = 0;
+            body.transform.position = new Vector3(x, 0, 0);
+            body.AddExplosionForce(10, Vector3.zero, 4, 1);
+            return body;
+        }).ToArray();
+        EngineHost.Step();
+        Assert.True(bodies[0].velocity.y > bodies[1].velocity.y);
+        Assert.True(bodies[1].velocity.y > 0);
+    }
+
+    [Fact]
     public void BackgroundRocksComeAfterFiftyUnitsOfClimb()
     {
         Application.LoadLevel("L1");

@@ -114,6 +114,7 @@ public class MenuTests : GameTest
         Global.lastBattleLevelName = "L5";
         m.MoveLevelsMenu2();
         Assert.Equal(1230f, m.levelsroot.transform.localPosition.y);
+        Assert.Equal(-1200f, NGUITools.FindInParents<UIPanel>(m.levelsroot).clipOffset.y);
         Assert.Equal("", Global.lastBattleLevelName);
 
         GameObject root = Find("UI Root");

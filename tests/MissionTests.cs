@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -96,6 +97,8 @@ public class MissionTests : GameTest
     [InlineData("1003", "curGetSpriteNum")]
     [InlineData("1006", "curGetBugNum")]
     [InlineData("1009", "curGetZhiliaoNum")]
+    [InlineData("1007", "curGetStoneNum")]
+    [InlineData("1010", "curGetBeeNum")]
     public void MissionProgressComesFromTheRunRecord(string id, string field)
     {
         Application.LoadLevel("L1");
@@ -116,6 +119,36 @@ public class MissionTests : GameTest
         // A new mission ignores this run.
         m.isNewMission = true;
         Assert.False(m.CanFinish());
+    }
+
+    [Theory]
+    [InlineData("1005", "1", "2")]
+    [InlineData("1001", "1", "2")]
+    [InlineData("1002,1003", "1", "2")]
+    [InlineData("", "6", "1")]
+    public void AdRefreshGivesAMissionOutsideTheCurrentThree(string list, string level, string difficulty)
+    {
+        RandomMissionManager.CreateInstance();
+        RandomMissionManager missions = RandomMissionManager.Instance;
+        string[] current = { "1001", "1002", "1003" };
+        for (int i = 0; i < 3; i++)
+        {
+            PlayerPrefs.SetString(Key + "endless_id" + i, current[i]);
+        }
+        PlayerPrefs.SetString("DDDiffcyIDlist", list);
+        PlayerPrefs.SetString("CODiffcylt", level);
+        missions.CheckMissions();
+
+        typeof(RandomMissionManager).GetMethod("ResetMission", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(missions, new object[] { true, 0 });
+        Data_QuestMission m = missions.endlessMissionDatas[0];
+        Assert.DoesNotContain(m.id, current);
+        Assert.Equal(difficulty, m.difficultStr);
+        Assert.Equal(m.id, PlayerPrefs.GetString(Key + "endless_id0"));
+        if (list == "1005")
+        {
+            Assert.Equal("1005", m.id);
+        }
     }
 
     [Theory]

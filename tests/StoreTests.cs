@@ -201,12 +201,18 @@ public class StoreTests : GameTest
         EngineHost.Step();
         MeiriJL chest = AddChest();
         chest.UIopenShow.gameObject.SetActive(true);
+        int now = Today() + DateTime.Now.Hour;
+        PlayerPrefs.SetInt("18timeDim", now);
+        PlayerPrefs.SetInt("12timeDim", now);
         chest.OnClickMe111();
         EngineHost.StepSeconds(1.1f);
         Assert.Equal("抱歉 ,没有网络连接", UITishi.Instance.label.text);
         Assert.False(chest.UIopenShow.gameObject.activeSelf);
         Assert.True(chest.jbButton.gameObject.activeSelf);
         Assert.Equal(0, PlayerSystem.Instance.moneySys.Dim);
+        // The failed ad leaves both deadlines due.
+        Assert.Equal(now, PlayerPrefs.GetInt("18timeDim"));
+        Assert.Equal(now, PlayerPrefs.GetInt("12timeDim"));
     }
 
     [Fact]

@@ -301,7 +301,12 @@ namespace UnityEngine
             var go = obj as GameObject;
             if (go == null)
             {
-                var c = (Component)obj;
+                var c = obj as Component;
+                if (c == null)
+                {
+                    obj.destroyed = true;
+                    return;
+                }
                 if (c is Transform)
                 {
                     return;
