@@ -36,7 +36,7 @@ public class BGObjs : MonoBehaviour
         Vector3 offset = new Vector3(UnityEngine.Random.Range(-thisX, thisX) + transform.position.x, 15f, UnityEngine.Random.Range(thisZ, thisZ * 2));
         if (fallRock != null)
         {
-            GameObject _rock = Instantiate(fallRock, fallRockPos.position + offset, Quaternion.identity) as GameObject;
+            GameObject _rock = Instantiate(fallRock, fallRockPos.position + offset, Quaternion.identity);
             // BG_2 keeps each rock tinted with the current background colour.
             _rock.AddComponent<BG_2>();
         }

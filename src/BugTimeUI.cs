@@ -47,7 +47,7 @@ public class BugTimeUI : MonoBehaviour
             return;
         }
 
-        if (LevelManager.Instance.gameState != (int)GameConst.GameState.GameRuning)
+        if (LevelManager.Instance.gameState != GameConst.GameState.GameRuning)
         {
             myTr.localPosition = new Vector3(5000, 0, 0);
             return;

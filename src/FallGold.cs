@@ -40,7 +40,7 @@ public class FallGold : MonoBehaviour
         {
             // The coin tweens up to 1 unit sideways and 1 unit up over one second.
             Vector3 targetPos = transform.position + new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(0, 1f), 0);
-            GameObject _Gold = Instantiate(Gold, transform.position, Quaternion.identity) as GameObject;
+            GameObject _Gold = Instantiate(Gold, transform.position, Quaternion.identity);
             TweenPosition.Begin(_Gold, 1f, targetPos);
         }
     }
@@ -51,7 +51,7 @@ public class FallGold : MonoBehaviour
         if (GoldBall != null)
         {
 
-            GameObject _GoldBall = Instantiate(GoldBall, transform.position, Quaternion.identity) as GameObject;
+            GameObject _GoldBall = Instantiate(GoldBall, transform.position, Quaternion.identity);
         }
         else
         {

@@ -60,7 +60,7 @@ public class GameSpeed : MonoBehaviour
         }
         // isLastPause starts at -1, which forces this branch on the first Update. After that it
         // runs only when the pause state flips, and resuming restores both scales to 1.
-        if (isPause != (isLastPause == 1 ? true : false) || isLastPause == -1)
+        if (isPause != (isLastPause == 1) || isLastPause == -1)
         {
             if (isPause)
             {

@@ -41,7 +41,7 @@ public class JJTimeUI : MonoBehaviour
             return;
         }
 
-        if (LevelManager.Instance.gameState != (int)GameConst.GameState.GameRuning)
+        if (LevelManager.Instance.gameState != GameConst.GameState.GameRuning)
         {
             myTr.localPosition = new Vector3(1535, 0, 0);
             return;
@@ -93,7 +93,7 @@ public class JJTimeUI : MonoBehaviour
         if (me_.jj_ && sprite_cirle != null)
         {
             // For example, 3 of 4 gives 0.75. A JJOutMaxNum of 0 yields infinity or NaN.
-            float rate = (float)me_.JJOutNum / (float)me_.JJOutMaxNum;
+            float rate = (float)me_.JJOutNum / me_.JJOutMaxNum;
             sprite_cirle.fillAmount = rate;
         }
     }

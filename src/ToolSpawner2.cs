@@ -66,7 +66,7 @@ public class ToolSpawner2 : MonoBehaviour {
         GameObject go = Resources.Load<GameObject>(toolPath);
         if (go)
         {
-            GameObject tool = Instantiate(go) as GameObject;
+            GameObject tool = Instantiate(go);
             // Zero local offset under this spawner, so the pickup moves with it.
             tool.transform.parent = transform;
             tool.transform.localPosition = Vector3.zero;
