@@ -89,16 +89,15 @@ public class AttributeSystem:I_System {
             return;
         }
         int[] needm = gethplvupcost();
-        var usem = needm[1];
         if (needm[0] == 1)
         {
-            PlayerSystem.Instance.PayMoney(usem,()=> {
+            PlayerSystem.Instance.PayMoney(needm[1],()=> {
                 maxHP_lv++;
             }, null);
         }
         else if (needm[1] == 2)
         {
-            PlayerSystem.Instance.PayRMB(usem, () =>
+            PlayerSystem.Instance.PayRMB(needm[1], () =>
             {
                 maxHP_lv++;
             });
@@ -111,10 +110,9 @@ public class AttributeSystem:I_System {
             return;
         }
         int[] needm = getrangelvupcost();
-        var usem = needm[1];
         if (needm[0] == 1)
         {
-            PlayerSystem.Instance.PayMoney(usem,()=> {
+            PlayerSystem.Instance.PayMoney(needm[1],()=> {
                 range_lv++;
             }, null);
         }
@@ -127,10 +125,9 @@ public class AttributeSystem:I_System {
             return;
         }
         int[] needm = getchongpolvupcost();
-        var usem = needm[1];
         if (needm[0] == 1) //1:金币
         {
-            PlayerSystem.Instance.PayMoney(usem, () => {
+            PlayerSystem.Instance.PayMoney(needm[1], () => {
                 chongpo_lv++;
             }, null);
         }

@@ -16,8 +16,7 @@ public class AudioCotrol : MonoBehaviour {
 	/// </summary>
 	public void aa() {
 		//　　声音变量赋值为1
-		int RaudioOff = PlayerPrefs.GetInt ("audioOffOn");
-		if(RaudioOff==0){
+		if(PlayerPrefs.GetInt ("audioOffOn")==0){
 			AudioListener.volume = 1;
 		}
 		//　　声音变量赋值为0

@@ -57,8 +57,7 @@ public static class ChoujiangTools {
             // Row 0 is the header.
             for (int i = 1; i < oneRecord.Length; i++)
             {
-                string infor = oneRecord[i];
-                string[] strArr = infor.Split(new char[] { ',' });
+                string[] strArr = oneRecord[i].Split(new char[] { ',' });
 
                 Data_niudan task = new Data_niudan(strArr);
                 // Add throws if an id appears twice.
@@ -97,8 +96,7 @@ public static class ChoujiangTools {
         get
         {
             List<string> ids = new List<string>();
-            Dictionary<string, Data_niudan> data =  GetGaoPinzhiNiudans;
-            foreach (var item in data)
+            foreach (var item in GetGaoPinzhiNiudans)
             {
                 ids.Add(item.Value.id);
             }
@@ -129,8 +127,7 @@ public static class ChoujiangTools {
         get
         {
             List<string> ids = new List<string>();
-            Dictionary<string, Data_niudan> data = GetDiPinzhiNiudans;
-            foreach (var item in data)
+            foreach (var item in GetDiPinzhiNiudans)
             {
                 ids.Add(item.Value.id);
             }

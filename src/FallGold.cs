@@ -51,7 +51,7 @@ public class FallGold : MonoBehaviour
         if (GoldBall != null)
         {
 
-            GameObject _GoldBall = Instantiate(GoldBall, transform.position, Quaternion.identity);
+            Instantiate(GoldBall, transform.position, Quaternion.identity);
         }
         else
         {

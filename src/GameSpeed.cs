@@ -201,10 +201,7 @@ public class GameSpeed : MonoBehaviour
         // The final scale is gameTargetSpeed × otherTimeScale, clamped to [0, 100]; 1 × 0.4 gives
         // 0.4. fixedDeltaTime scales with the multiplier (0.4 gives 0.01333 s). With
         // gameTargetSpeed 1 that keeps about 30 physics steps per real second.
-        float targetSpeed = gameTargetSpeed;
-        targetSpeed *= otherTimeScale;
-        targetSpeed = Mathf.Clamp(targetSpeed, 0, 100);
-        Time.timeScale = targetSpeed;
+        Time.timeScale = Mathf.Clamp(gameTargetSpeed * otherTimeScale, 0, 100);
         Time.fixedDeltaTime = 0.033330f * otherTimeScale;
     }
     bool isLastCongciNotPress = false;

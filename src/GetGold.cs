@@ -8,8 +8,7 @@ public class GetGold : MonoBehaviour {
 	void Start () {
 		C2d =transform.GetComponent<CircleCollider2D>();
 		if(C2d!=null){
-			float mg = PlayerSystem.Instance.curCharacter.magnet;
-			C2d.radius = mg;
+			C2d.radius = PlayerSystem.Instance.curCharacter.magnet;
         }else {
 			Debug.LogError(gameObject.name +".C2d is null");
 		}

@@ -50,15 +50,13 @@ public class JBButton : MonoBehaviour
     private int TimeToInt()
     {
         System.DateTime dt = System.DateTime.Now;
-        int vv = IntYearMonthDay(dt) + dt.Hour;
-        return vv;
+        return IntYearMonthDay(dt) + dt.Hour;
     }
 
     private int IntYearMonthDay(System.DateTime xtime)
     {
         // Treats months as 30 days and years as 365. Year 1, month 1, day 1 gives 8760 + 720 + 24
         // = 9504.
-        int t1 = xtime.Year * 365 * 24 + xtime.Month * 30 * 24 + xtime.Day * 24;
-        return t1;
+        return xtime.Year * 365 * 24 + xtime.Month * 30 * 24 + xtime.Day * 24;
     }
 }

@@ -93,8 +93,7 @@ public class JJTimeUI : MonoBehaviour
         if (me_.jj_ && sprite_cirle != null)
         {
             // For example, 3 of 4 gives 0.75. A JJOutMaxNum of 0 yields infinity or NaN.
-            float rate = (float)me_.JJOutNum / me_.JJOutMaxNum;
-            sprite_cirle.fillAmount = rate;
+            sprite_cirle.fillAmount = (float)me_.JJOutNum / me_.JJOutMaxNum;
         }
     }
 }

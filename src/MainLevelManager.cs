@@ -191,8 +191,6 @@ public class MainLevelManager : MonoBehaviour
             index = int.Parse(lastBattle.Substring(1)) - 1;
         }
 
-        float movetime = 1.5f;
-
         PanelMoveToLevel(index);
 
         // Cleared so the next Start shows the play or upgrade menu instead of the level menu.

@@ -153,15 +153,13 @@ public class MeiriJL : MonoBehaviour {
     int TimeToInt()
     {
         System.DateTime tempTime = System.DateTime.Now;
-        int intTaim = IntYearMonthDay(tempTime) + tempTime.Hour;
-        return intTaim;
+        return IntYearMonthDay(tempTime) + tempTime.Hour;
     }
     /// <summary>
     /// Approximate hour count with 365-day years and 30-day months: Year*8760 + Month*720 + Day*24.
     /// </summary>
     int IntYearMonthDay(System.DateTime xtime)
     {
-        int intTaim = xtime.Year * 365 * 24 + xtime.Month * 30 * 24 + xtime.Day * 24;
-        return intTaim;
+        return xtime.Year * 365 * 24 + xtime.Month * 30 * 24 + xtime.Day * 24;
     }
 }

@@ -42,7 +42,7 @@ public class NewEnemy : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                GameObject clone = (GameObject)Instantiate(enemy[Random.Range(0, enemy.Length)], new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(enemy[Random.Range(0, enemy.Length)], transform.position, Quaternion.identity);
 
 
                 yield return new WaitForSeconds(Random.Range(spawnWaitMin, spawnWaitMax));

@@ -79,12 +79,7 @@ public class PlayerSystem : MonoBehaviour
         if (curCharacter != null)
         {
             //顶撞：纯数字，数字越大越厉害。计算结果是 float [2,7]，也就是说攻击矿石需要顶 几次
-            float impact = curCharacter.impact;
-            float ffr = 7 - impact;//结果越小越好
-
-            float clamp = Mathf.Clamp(ffr, 2, 7);
-
-            return (int)clamp;
+            return (int)Mathf.Clamp(7 - curCharacter.impact, 2, 7);//结果越小越好
         }
             return 7;
     }
@@ -252,11 +247,7 @@ public class PlayerSystem : MonoBehaviour
     /// <returns></returns>
     public bool EnoughMoney(int moneyType, int money)
     {
-        bool b = false;
-        int needMoney = money;
-        int currentMoney = moneySys.GetMoney((MoneySystem.MoneyType)moneyType);
-        b = (currentMoney >= needMoney);
-        return b;
+        return moneySys.GetMoney((MoneySystem.MoneyType)moneyType) >= money;
     }
 
     /// <summary>
@@ -264,8 +255,7 @@ public class PlayerSystem : MonoBehaviour
     /// </summary>
     public void PayMoney(int moneyType,int money, Action onbuysuccess, Action onfail)
     {
-        bool b = EnoughMoney(moneyType,money);
-        if (b)
+        if (EnoughMoney(moneyType,money))
         {
             //减少货币
             moneySys.AddMoney((MoneySystem.MoneyType)moneyType, -money);

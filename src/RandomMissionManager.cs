@@ -175,9 +175,7 @@ public class RandomMissionManager : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     public Data_QuestMission GetNewMission() {
-        string cumulativeStr = GetRandomID(false);
-
-        Data_QuestMission currentMission = Data_Util.GerEndlessMission(cumulativeStr);
+        Data_QuestMission currentMission = Data_Util.GerEndlessMission(GetRandomID(false));
         Debug.Log("public Data_QuestMission GetNewMission 176");
         return currentMission;
     }

@@ -16,8 +16,6 @@ public class SpiderMove : MonoBehaviour {
 	/// </summary>
 	void OnGUI ()
 	{
-		string t;
-		t=Input.acceleration.x.ToString();
-		GUILayout.Label(t);
+		GUILayout.Label(Input.acceleration.x.ToString());
 	}
 }

@@ -154,10 +154,7 @@ public class TiliManager : MonoBehaviour
 		if (Time.frameCount % 20 != 0)
 			return;
 
-		DateTime now = DateTime.Now;
-		DateTime last = lastSetTime;
-		TimeSpan deltaTime = now - last;
-		double lt = deltaTime.TotalSeconds;
+		double lt = (DateTime.Now - lastSetTime).TotalSeconds;
 
 		// Grants one point per full 100 seconds. For example, 250 seconds elapsed adds 2, and that
 		// gain restarts the timer, so the extra 50 seconds are dropped.

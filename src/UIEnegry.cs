@@ -25,9 +25,8 @@ public class UIEnegry : MonoBehaviour {
 
     public void Refresh()
     {
-        float floatMax = GameCenter.instance.nowEnegry;
         float max = 100;
-        float per = floatMax / max;
+        float per = GameCenter.instance.nowEnegry / max;
         sprite_engry.fillAmount = per;
 
         if (numGO)

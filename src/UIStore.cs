@@ -117,8 +117,7 @@ public class UIStore : MonoBehaviour {
 
     public void RefreshMoney()
     {
-        var p = PlayerSystem.Instance;
-        var jj = p.iap.jiageMap;
+        var jj = PlayerSystem.Instance.iap.jiageMap;
 
         DoubleGlod(jj["double"]);
         Glod1(jj["1000_gold_coins"]);

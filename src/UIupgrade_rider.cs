@@ -66,7 +66,6 @@ public class UIupgrade_rider : MonoBehaviour
 
     void GetUpdateBasees()
     {
-        UpcheckBase_rider[] arr = gameObject.GetComponentsInChildren<UpcheckBase_rider>(true);
-        checkList = arr;
+        checkList = gameObject.GetComponentsInChildren<UpcheckBase_rider>(true);
     }
 }
