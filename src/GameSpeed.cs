@@ -84,20 +84,20 @@ public class GameSpeed : MonoBehaviour
         Time.timeScale = 1;
         otherTimeScale = 1;
     }
-    float gameState2Time = 0;
+    float gameOverTime = 0;
     int lastGameState = -1;
     void FixedUpdate()
     {
-        // gameState 2 runs at half speed for its first 2 real seconds; realtimeSinceStartup is
+        // GameOver runs at half speed for its first 2 real seconds; realtimeSinceStartup is
         // unaffected by timeScale. After that, gameTargetSpeed is restored only if the scale is
         // still below 0.8.
-        if (LevelManager.Instance != null && LevelManager.Instance.gameState == 2)
+        if (LevelManager.Instance != null && LevelManager.Instance.gameState == GameConst.GameState.GameOver)
         {
             if (lastGameState != LevelManager.Instance.gameState)
             {
-                gameState2Time = Time.realtimeSinceStartup;
+                gameOverTime = Time.realtimeSinceStartup;
             }
-            if (Time.realtimeSinceStartup - gameState2Time < 2f)//在must die的前两秒变慢
+            if (Time.realtimeSinceStartup - gameOverTime < 2f)//在must die的前两秒变慢
             { otherTimeScale = 0.5f; Time.timeScale = 0.5f; }
             else
             {
@@ -183,7 +183,7 @@ public class GameSpeed : MonoBehaviour
         }
 
         // lastGameState updates only here, so the 2-second window starts on the first step that
-        // sees state 2.
+        // sees GameOver.
         lastGameState = LevelManager.Instance.gameState;
 
         if (!LevelManager.Instance.isStartBattle)

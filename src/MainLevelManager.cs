@@ -212,7 +212,7 @@ public class MainLevelManager : MonoBehaviour
         tp.from = new Vector3(0, -270, 0);
         tp.animationCurve = animcurve;
 
-        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset = new Vector2(0, -300 * levelIndex);
+        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset = new Vector2(0, -LEVEL_SPACE * levelIndex);
     }
 
     void PanelMoveToLevel(int levelIndex)
@@ -221,7 +221,7 @@ public class MainLevelManager : MonoBehaviour
         Vector3 endpos = new Vector3(0, 30 + LEVEL_SPACE * levelIndex, 0);
         levelsroot.transform.localPosition = endpos;
 
-        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset = new Vector2(0, -300 * levelIndex);
+        NGUITools.FindInParents<UIPanel>(levelsroot).clipOffset = new Vector2(0, -LEVEL_SPACE * levelIndex);
     }
 
     public void Btn_OnClickClassic()

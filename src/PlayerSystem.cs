@@ -272,7 +272,7 @@ public class PlayerSystem : MonoBehaviour
                 onfail();
             }
             Debug.Log("货币不足,type:" + moneyType + ",num:" + money
-                + ",cur:" + (moneyType == 1 ? moneySys.Gold : moneySys.Dim)
+                + ",cur:" + (moneyType == (int)MoneySystem.MoneyType.Gold ? moneySys.Gold : moneySys.Dim)
                 );
         }
     }
@@ -281,7 +281,7 @@ public class PlayerSystem : MonoBehaviour
     /// </summary>
     public void PayMoney(int money, Action onBuySuccess, Action onfail)
     {
-        PayMoney(1, money, onBuySuccess, onfail);
+        PayMoney((int)MoneySystem.MoneyType.Gold, money, onBuySuccess, onfail);
     }
     /// <summary>
     /// 人民币支付
