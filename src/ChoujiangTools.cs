@@ -28,15 +28,15 @@ public static class ChoujiangTools {
     /// </summary>
     public static int PinzhiNum(int pinzhi, int[] pinzhis)
     {
-        int pingzhi = 0;
+        int count = 0;
         for (int i = 0; i < pinzhis.Length; i++)
         {
             if (pinzhi == pinzhis[i])
             {
-                pingzhi++;
+                count++;
             }
         }
-        return pingzhi;
+        return count;
     }
 
     static Dictionary<string, Data_niudan> data_niudans = new Dictionary<string, Data_niudan>();
@@ -59,9 +59,9 @@ public static class ChoujiangTools {
             {
                 string[] strArr = oneRecord[i].Split(new char[] { ',' });
 
-                Data_niudan task = new Data_niudan(strArr);
+                Data_niudan niudan = new Data_niudan(strArr);
                 // Add throws if an id appears twice.
-                data_niudans.Add(task.id, task);
+                data_niudans.Add(niudan.id, niudan);
             }
 
 

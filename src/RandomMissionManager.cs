@@ -82,7 +82,7 @@ public class RandomMissionManager : MonoBehaviour {
         string restid = "1000";
         if (isri) {
             string curId = PlayerPrefs.GetString(keyID);
-            string cumulativeStr = Data_Util.GerEndlessMission(curId).difficultStr;
+            string curDifficult = Data_Util.GerEndlessMission(curId).difficultStr;
             string[] missTable = { string.Empty, string.Empty, string.Empty };
             for (int i = 0; i < 3; i++) {
                 missTable[i] = PlayerPrefs.GetString(SaveKey() + "endless_id" + i.ToString());

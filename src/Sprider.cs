@@ -27,7 +27,7 @@ public class Sprider : MonoBehaviour
     public UISprite CT;
 
     float timeNow;
-    float timeNow2;
+    float crashTime;
     void Start()
     {
         // Static handle that the last spider to start overwrites.
@@ -171,7 +171,7 @@ public class Sprider : MonoBehaviour
             {
                 ASCiCi.pitch += 0.01f;
             }
-            CT.fillAmount = timeNow / timeNow2;
+            CT.fillAmount = timeNow / crashTime;
             timeNow += Time.deltaTime;
         }
     }
@@ -213,11 +213,11 @@ public class Sprider : MonoBehaviour
             int levelType = LevelManager.Instance.levelType;
             if (levelType == 0)
             {
-                timeNow2 = LevelManager.Instance.leveldata.timeNow;
+                crashTime = LevelManager.Instance.leveldata.timeNow;
             }
             else
             {
-                timeNow2 = EndlessLuConfigSet.spideTime;
+                crashTime = EndlessLuConfigSet.spideTime;
             }
         }
         if (LevelManager.Instance != null && LevelManager.Instance.gameState != GameConst.GameState.GameOver)
@@ -226,14 +226,14 @@ public class Sprider : MonoBehaviour
         }
         timeNow = 0;
         // SpriderCrash fires after the countdown unless StopCrash cancels it.
-        Invoke("SpriderCrash", timeNow2);
+        Invoke("SpriderCrash", crashTime);
         crashing = true;
     }
 
     public void StopCrash()
     {
         // Cancels the pending SpriderCrash and restores an empty bar and pitch 1.
-        timeNow = timeNow2;
+        timeNow = crashTime;
         CancelInvoke("SpriderCrash");
         crashing = false;
         CT.fillAmount = 0;

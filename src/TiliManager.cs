@@ -7,7 +7,7 @@ public class TiliManager : MonoBehaviour
 	/// <summary>
 	/// Index 0 is the currency type and index 1 the price passed to PlayerSystem.
 	/// </summary>
-	public static readonly int[] buyTiliConst = new int[] { 1, 100 };
+	public static readonly int[] buyTiliCost = new int[] { 1, 100 };
 	public static readonly int[] buyTiliwuxianCost = new int[] { 2, 2 };
 	public static TiliManager Instance { get; private set; }
 
@@ -181,11 +181,11 @@ public class TiliManager : MonoBehaviour
 			Debug.Log("cur tili:" + CurTili);
 		};
 
-		int cost = TiliManager.buyTiliConst[0];
-		int type = TiliManager.buyTiliConst[1];
-		if (PlayerSystem.Instance.EnoughMoney(cost, type))
+		int type = TiliManager.buyTiliCost[0];
+		int cost = TiliManager.buyTiliCost[1];
+		if (PlayerSystem.Instance.EnoughMoney(type, cost))
 		{
-			PlayerSystem.Instance.PayMoney(cost, type, em, null);
+			PlayerSystem.Instance.PayMoney(type, cost, em, null);
 		}
 		else
 		{
