@@ -115,7 +115,7 @@ public static class Data_Util
     /// <summary>
     /// A new mission object of the kind its row names (tenth field), or null.
     /// </summary>
-    public static Data_QuestMission GerEndlessMission(string id)
+    public static Data_QuestMission GetEndlessMission(string id)
     {
         foreach (string[] row in MissionRows)
         {
@@ -157,7 +157,7 @@ public static class Data_Util
     /// <summary>
     /// Ids of the missions of that difficulty joined with ",", or "" when none.
     /// </summary>
-    public static string GetDiffcyltLevelStringID(string level)
+    public static string GetDifficultLevelStringID(string level)
     {
         List<string> ids = new List<string>();
         foreach (string[] row in MissionRows)

@@ -4,7 +4,7 @@ using System;
 public class RandomMissionManager : MonoBehaviour {
     public const bool useOld = true;
     public const string DLIdList = "DDDiffcyIDlist";
-    public const string CoDiffcyltClass = "CODiffcylt";
+    public const string CurDifficultKey = "CODiffcylt";
     [NonSerialized]
     public Data_QuestMission[] endlessMissionDatas;
     public static RandomMissionManager Instance { get; private set; }
@@ -75,14 +75,14 @@ public class RandomMissionManager : MonoBehaviour {
     /// <summary>
     /// 刷新指定任务
     /// </summary>
-    internal void ResetMission(bool isri, int index) {
+    internal void ResetMission(bool isguangao, int index) {
         string keyID = SaveKey() + "endless_id" + index.ToString();  //index 是0,1,2
-        Data_QuestMission emdmis;
-        bool RadTable;
+        Data_QuestMission mission;
+        bool isCurrent;
         string restid = "1000";
-        if (isri) {
+        if (isguangao) {
             string curId = PlayerPrefs.GetString(keyID);
-            string curDifficult = Data_Util.GerEndlessMission(curId).difficultStr;
+            string curDifficult = Data_Util.GetEndlessMission(curId).difficultStr;
             string[] missTable = { string.Empty, string.Empty, string.Empty };
             for (int i = 0; i < 3; i++) {
                 missTable[i] = PlayerPrefs.GetString(SaveKey() + "endless_id" + i.ToString());
@@ -91,8 +91,8 @@ public class RandomMissionManager : MonoBehaviour {
             if (id_list == string.Empty) {
                 restid =  GetRandomID(true);
             } else {
-                int itemn = id_list.Split(',').Length;
-                if (itemn == 1) {
+                int count = id_list.Split(',').Length;
+                if (count == 1) {
                     if (curId == id_list) {
                         ResetMission(false, index);
                         restid = endlessMissionDatas[index].id;
@@ -104,22 +104,22 @@ public class RandomMissionManager : MonoBehaviour {
                     restid =  GetRandomID(true);
                 }
             }
-            emdmis = Data_Util.GerEndlessMission(restid);
-            RadTable = isArrayItem(emdmis.id, missTable);
-            while (RadTable) {
+            mission = Data_Util.GetEndlessMission(restid);
+            isCurrent = isArrayItem(mission.id, missTable);
+            while (isCurrent) {
                 // A list of current missions only is used up, as an empty one is.
                 if (Array.TrueForAll(PlayerPrefs.GetString(DLIdList).Split(','), id => isArrayItem(id, missTable))) {
                     PlayerPrefs.SetString(DLIdList, string.Empty);
                 }
                 restid = GetRandomID(true);
-                emdmis = Data_Util.GerEndlessMission(restid);
-                RadTable = isArrayItem(emdmis.id, missTable);
+                mission = Data_Util.GetEndlessMission(restid);
+                isCurrent = isArrayItem(mission.id, missTable);
             }
-            endlessMissionDatas[index] = emdmis;
+            endlessMissionDatas[index] = mission;
         }
         else {
             restid = GetRandomID(false);
-            endlessMissionDatas[index] = Data_Util.GerEndlessMission(restid);
+            endlessMissionDatas[index] = Data_Util.GetEndlessMission(restid);
         }
         PlayerPrefs.SetString(keyID, endlessMissionDatas[index].id);
     }
@@ -133,7 +133,7 @@ public class RandomMissionManager : MonoBehaviour {
             string idKey = SaveKey() + "endless_id" + i;
             if (PlayerPrefs.HasKey(idKey)) {
                 string idString = PlayerPrefs.GetString(idKey);
-                endlessMissionDatas[i] = Data_Util.GerEndlessMission(idString);
+                endlessMissionDatas[i] = Data_Util.GetEndlessMission(idString);
                 Debug.Log("load mission id :" + idString);
                 if (endlessMissionDatas[i] != null&&endlessMissionDatas[i].cumulativeStr=="1") {
                     if (PlayerPrefs.HasKey(key)) {
@@ -175,27 +175,27 @@ public class RandomMissionManager : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     public Data_QuestMission GetNewMission() {
-        Data_QuestMission currentMission = Data_Util.GerEndlessMission(GetRandomID(false));
+        Data_QuestMission currentMission = Data_Util.GetEndlessMission(GetRandomID(false));
         Debug.Log("public Data_QuestMission GetNewMission 176");
         return currentMission;
     }
 
-    public string GetDiffcyltLevel() {
-        if (PlayerPrefs.HasKey(CoDiffcyltClass)) { return PlayerPrefs.GetString(CoDiffcyltClass); } else {
-            PlayerPrefs.SetString(CoDiffcyltClass, "0"); return "0"; }
+    public string GetDifficultLevel() {
+        if (PlayerPrefs.HasKey(CurDifficultKey)) { return PlayerPrefs.GetString(CurDifficultKey); } else {
+            PlayerPrefs.SetString(CurDifficultKey, "0"); return "0"; }
     }
-    public void SetDiffcyltLevel(string did) {
-        PlayerPrefs.SetString(CoDiffcyltClass, did);
+    public void SetDifficultLevel(string level) {
+        PlayerPrefs.SetString(CurDifficultKey, level);
     }
 
-    void NewDiffcyltIDList(string id) {
-        string dclev = GetDiffcyltLevel();
-        string cilist = PlayerPrefs.GetString(DLIdList);
-        string[] ilist = cilist.Split(',');
-        if(dclev == "3" && ilist.Length == 3) { return; }
-        if (ilist.Length > 1) {
-            cilist = string.Join(",", Array.FindAll(ilist, s => s != id));
-            PlayerPrefs.SetString(DLIdList, cilist);
+    void NewDifficultIDList(string id) {
+        string level = GetDifficultLevel();
+        string idList = PlayerPrefs.GetString(DLIdList);
+        string[] ids = idList.Split(',');
+        if(level == "3" && ids.Length == 3) { return; }
+        if (ids.Length > 1) {
+            idList = string.Join(",", Array.FindAll(ids, s => s != id));
+            PlayerPrefs.SetString(DLIdList, idList);
         }
         else {
             PlayerPrefs.SetString(DLIdList, string.Empty);
@@ -204,62 +204,62 @@ public class RandomMissionManager : MonoBehaviour {
     //-----------------------------------------------得到一组随机序列
     string GetRandomID(bool isguangao)
     {
-        string cin = PlayerPrefs.GetString(DLIdList);
-        int dclev = int.Parse(GetDiffcyltLevel());        
-        if (cin != string.Empty) {
-            string[] ilist = cin.Split(',');
-            int itemn;
-            if (ilist.Length > 1) {
-                itemn = UnityEngine.Random.Range(0, ilist.Length);
+        string idList = PlayerPrefs.GetString(DLIdList);
+        int level = int.Parse(GetDifficultLevel());        
+        if (idList != string.Empty) {
+            string[] ids = idList.Split(',');
+            int index;
+            if (ids.Length > 1) {
+                index = UnityEngine.Random.Range(0, ids.Length);
             } else {
-                itemn = 0;
+                index = 0;
             }
-            if (!isguangao) { NewDiffcyltIDList(ilist[itemn]); }
+            if (!isguangao) { NewDifficultIDList(ids[index]); }
             Debug.Log(PlayerPrefs.GetString(DLIdList));
-            return ilist[itemn];
+            return ids[index];
         }         
         //------------------ 紧急添加  恢复任务
-        while (cin == string.Empty)
+        while (idList == string.Empty)
         {
-            if (dclev <= 5)
+            if (level <= 5)
             {
-                dclev++;
-                cin = Data_Util.GetDiffcyltLevelStringID(dclev.ToString());
+                level++;
+                idList = Data_Util.GetDifficultLevelStringID(level.ToString());
             }
             else
             {
                 // Every level is used up: start over at the first.
-                dclev = 1;
-                cin = Data_Util.GetDiffcyltLevelStringID(dclev.ToString());
+                level = 1;
+                idList = Data_Util.GetDifficultLevelStringID(level.ToString());
                 break;
             }
         }
         
-        PlayerPrefs.SetString(DLIdList, cin);
-        SetDiffcyltLevel(dclev.ToString());
+        PlayerPrefs.SetString(DLIdList, idList);
+        SetDifficultLevel(level.ToString());
         //-------------------------紧急添加  结束
-        string[] ilistX = cin.Split(',');
-        int itemnX;
-        if (ilistX.Length > 1)
+        string[] newIds = idList.Split(',');
+        int newIndex;
+        if (newIds.Length > 1)
         {
-            itemnX = UnityEngine.Random.Range(0, ilistX.Length);
+            newIndex = UnityEngine.Random.Range(0, newIds.Length);
         }
         else
         {
-            itemnX = 0;
+            newIndex = 0;
         }
 
-        if(!isguangao) { NewDiffcyltIDList(ilistX[itemnX]); }
+        if(!isguangao) { NewDifficultIDList(newIds[newIndex]); }
         Debug.Log(PlayerPrefs.GetString(DLIdList));
-        return ilistX[itemnX];
+        return newIds[newIndex];
     }
     bool isArrayItem(string str, string[] arr) {
-        bool re = false;
+        bool found = false;
         for (int i = 0; i < arr.Length; i++) {
             if (str == arr[i]) {
-                re = true;
+                found = true;
             }
         }
-        return re;
+        return found;
     }
 }

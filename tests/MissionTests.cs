@@ -84,7 +84,7 @@ public class MissionTests : GameTest
         Assert.Equal("2", again[1].difficultStr);
         Assert.Equal("2", again[2].difficultStr);
         Assert.NotEqual(again[1].id, again[2].id);
-        Assert.Equal("2", RandomMissionManager.Instance.GetDiffcyltLevel());
+        Assert.Equal("2", RandomMissionManager.Instance.GetDifficultLevel());
     }
 
     [Theory]
@@ -102,7 +102,7 @@ public class MissionTests : GameTest
     public void MissionProgressComesFromTheRunRecord(string id, string field)
     {
         Application.LoadLevel("L1");
-        Data_QuestMission m = Data_Util.GerEndlessMission(id);
+        Data_QuestMission m = Data_Util.GetEndlessMission(id);
         int num = int.Parse(m.paramStr);
         bool cumulative = m.cumulativeStr == "1";
         var f = typeof(Data_RecordLevel).GetField(field);
@@ -167,7 +167,7 @@ public class MissionTests : GameTest
             me.AddHP(-1, 0);
         }
         record.runMeter = run;
-        var noHarm = (Data_QuestMission_NoHarm)Data_Util.GerEndlessMission("1005");
+        var noHarm = (Data_QuestMission_NoHarm)Data_Util.GetEndlessMission("1005");
         Assert.Equal(longest, noHarm.GetMaxNoHarmRunmeter());
         Assert.False(noHarm.CanFinish());
         record.runMeter = hits.LastOrDefault() + 100;
