@@ -19,13 +19,13 @@ public class JBButton : MonoBehaviour
     private bool IsShowBX()
     {
         System.DateTime dt = System.DateTime.Now;
-        int ss = IntYearMonthDay(dt);
-        if (((ss + dt.Hour) >= PlayerPrefs.GetInt("18timeDim")))
+        int today = IntYearMonthDay(dt);
+        if (((today + dt.Hour) >= PlayerPrefs.GetInt("18timeDim")))
         {
             return true;
         }
         else
-            if (((ss + dt.Hour) >= PlayerPrefs.GetInt("12timeDim")))
+            if (((today + dt.Hour) >= PlayerPrefs.GetInt("12timeDim")))
         {
             return true;
         }

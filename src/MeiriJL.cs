@@ -35,17 +35,17 @@ public class MeiriJL : MonoBehaviour {
                return;
            }
            System.DateTime tempTime = System.DateTime.Now;
-           int intTaim = IntYearMonthDay(tempTime);
+           int today = IntYearMonthDay(tempTime);
 		   // An unset key reads 0. Seeding it 12 hours behind today's base makes the first check
 		   // below always pass.
 		   if (PlayerPrefs.GetInt("12timeDim") == 0)
 		   {
-			   PlayerPrefs.SetInt("12timeDim",intTaim-12);
+			   PlayerPrefs.SetInt("12timeDim",today-12);
 		   }
 
            // Adding the hour to the day base gives an hour-resolution value that can be compared
            // with the stored deadlines.
-           if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
+           if (today + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
            {
                UIopenShow.gameObject.SetActive(true);
 			   return;
@@ -59,12 +59,12 @@ public class MeiriJL : MonoBehaviour {
     bool IsShowBX()
     {
         System.DateTime tempTime = System.DateTime.Now;
-        int intTaim = IntYearMonthDay(tempTime);
-        if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
+        int today = IntYearMonthDay(tempTime);
+        if (today + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
         {
             return true;
         }
-        if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
+        if (today + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
         {
             
             return true;
@@ -93,27 +93,27 @@ public class MeiriJL : MonoBehaviour {
     public void OnClickMe111()
     {
         System.DateTime tempTime = System.DateTime.Now;
-        int intTaim = IntYearMonthDay(tempTime);
+        int today = IntYearMonthDay(tempTime);
 		// Unset deadlines are seeded to hour 18 and hour 12 of today.
 		if (PlayerPrefs.GetInt("18timeDim") == 0)
 		{
-			   PlayerPrefs.SetInt("18timeDim",intTaim+18);
+			   PlayerPrefs.SetInt("18timeDim",today+18);
 		}
 		if (PlayerPrefs.GetInt("12timeDim") == 0)
 		{
-			   PlayerPrefs.SetInt("12timeDim",intTaim+12);
+			   PlayerPrefs.SetInt("12timeDim",today+12);
 		}
 
         int last18 = PlayerPrefs.GetInt("18timeDim");
         int last12 = PlayerPrefs.GetInt("12timeDim");
         // Only the first due deadline moves to the same hour tomorrow (+24).
-        if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
+        if (today + tempTime.Hour >= PlayerPrefs.GetInt("18timeDim"))
         {
-            PlayerPrefs.SetInt("18timeDim", intTaim + 24 + 18);
+            PlayerPrefs.SetInt("18timeDim", today + 24 + 18);
         }
-        else if (intTaim + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
+        else if (today + tempTime.Hour >= PlayerPrefs.GetInt("12timeDim"))
         {
-            PlayerPrefs.SetInt("12timeDim", intTaim + 24 + 12);
+            PlayerPrefs.SetInt("12timeDim", today + 24 + 12);
         }
         // Grants 10, pushes the 12-hour deadline to tomorrow, and pays into Dim after one second
         // via CloseTimeUIopenShow.
@@ -124,7 +124,7 @@ public class MeiriJL : MonoBehaviour {
             numLabel.text = dimNum.ToString();
             jbButton.gameObject.SetActive(false);
             numLabel.transform.parent.gameObject.SetActive(true);
-            PlayerPrefs.SetInt("12timeDim", intTaim + 24 + 12);
+            PlayerPrefs.SetInt("12timeDim", today + 24 + 12);
             Invoke("CloseTimeUIopenShow", 1);
         };
         // Second callback given to ShowAd. It hides the popup, grants nothing and puts the

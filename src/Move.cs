@@ -12,7 +12,7 @@ public class Move : MonoBehaviour
             GetMousePos();
             SetDir();
         }
-        if (flag)
+        if (isMoving)
         {
             // Speed 5, reapplied every frame once a release has happened.
             ball.GetComponent<Rigidbody2D>().velocity = new Vector2(Dir.x * 5, Dir.y * 5);
@@ -24,25 +24,25 @@ public class Move : MonoBehaviour
 
     public Vector3 GetMousePos()
     {
-        Vector3 s = Camera.main.ScreenToWorldPoint(new Vector3(GameInput.mousePosition.x, GameInput.mousePosition.y, Mathf.Abs(Camera.main.transform.position.z)));
+        Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(GameInput.mousePosition.x, GameInput.mousePosition.y, Mathf.Abs(Camera.main.transform.position.z)));
 
-        Debug.Log(s);
+        Debug.Log(pos);
 
-        return s;
+        return pos;
 
     }
-    private bool flag;
+    private bool isMoving;
     private Vector3 Dir;
 
     /*获得方向*/
     private void SetDir()
     {
-        flag = false;
+        isMoving = false;
         // Points from the release point toward this object, so the ball moves away from where the
         // press ended.
         Dir = Vector3.Normalize(transform.position - GetMousePos());
 
-        flag = true;
+        isMoving = true;
     }
 
     public Transform ball;

@@ -70,10 +70,10 @@ public class OpenMenuAni : MonoBehaviour
     {
         GameCenterEnable();
         GetRef();
-        string ss = "L5";
+        string unlockLevel = "L5";
         // Dropping the first character of "L5" leaves "5", so the label reads "pass day 5".
-        ss = ss.Substring(1);
-        label_unlockEndlessTip.text = "pass day " + ss;
+        unlockLevel = unlockLevel.Substring(1);
+        label_unlockEndlessTip.text = "pass day " + unlockLevel;
 
     }
     void GameCenterEnable()

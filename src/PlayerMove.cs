@@ -4,7 +4,7 @@ using UnityEngine;
 public class PlayerMove : MonoBehaviour {
 
     Vector3 touchPos;
-    bool v;
+    bool isMoving;
     [HideInInspector]
     public int currentRoad;
     public float moveSpeed = 3;
@@ -21,26 +21,26 @@ public class PlayerMove : MonoBehaviour {
             transform.position += dir * Time.deltaTime*moveSpeed;
             yield return null;
         }
-        v = false;
+        isMoving = false;
         transform.position = new Vector3(currentRoad * roadWidth, transform.position.y, transform.position.z);
     }
 
     void MoveLeft() {
-        if (v)
+        if (isMoving)
             return;
         if (currentRoad < 0)
             return;
         currentRoad--;
-        v = true;
+        isMoving = true;
         StartCoroutine(MoveV(Vector3.left));
     }
     void MoveRight() {
-        if (v)
+        if (isMoving)
             return;
         if (currentRoad > 0)
             return;
         currentRoad++;
-        v = true;
+        isMoving = true;
         StartCoroutine(MoveV(Vector3.right));
     }
     void MoveDown() {

@@ -7,8 +7,8 @@ public class SDKMessage : MonoBehaviour {
     {
         if (_instance == null)
         {
-            GameObject gb = new GameObject("SDKMessage");
-            _instance = gb.AddComponent<SDKMessage>();
+            GameObject go = new GameObject("SDKMessage");
+            _instance = go.AddComponent<SDKMessage>();
         }
         return _instance;
     }

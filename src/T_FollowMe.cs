@@ -8,7 +8,7 @@ public class T_FollowMe : MonoBehaviour {
 	void Awake () {
         isFollow = false;
 	}
-    float time1 = 0;
+    float followTime = 0;
     GameObject me;
 	// Update is called once per frame
 	void Update () {
@@ -19,12 +19,12 @@ public class T_FollowMe : MonoBehaviour {
         }
         if (isFollow)
         {
-            time1 += Time.deltaTime;
+            followTime += Time.deltaTime;
             // Moves the parent toward the player. The blend grows 0.5 per second from 0.2 on x and
             // 0.3 on y, so Lerp reaches 1 after 1.6 s on x and 1.4 s on y. Z stays 0.
             transform.parent.position = new Vector3(
-                Mathf.Lerp(transform.parent.position.x, me.transform.position.x, 0.2f + time1 * 0.5f),
-                Mathf.Lerp(transform.parent.position.y, me.transform.position.y, 0.3f + time1 * 0.5f)
+                Mathf.Lerp(transform.parent.position.x, me.transform.position.x, 0.2f + followTime * 0.5f),
+                Mathf.Lerp(transform.parent.position.y, me.transform.position.y, 0.3f + followTime * 0.5f)
                 , 0);
         }
 	}
@@ -38,11 +38,11 @@ public class T_FollowMe : MonoBehaviour {
         GetComponent<Animation>().enabled = false;
 
         // The collider may be absent; it is enabled only when found.
-        Collider2D p = GetComponent<Collider2D>();
+        Collider2D col = GetComponent<Collider2D>();
 
-        if (p != null)
+        if (col != null)
         {
-            p.enabled = true;
+            col.enabled = true;
         }
     }
 

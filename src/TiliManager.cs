@@ -73,18 +73,18 @@ public class TiliManager : MonoBehaviour
 		}
 		_curTili = 5;
 
-		string key = this.GetType() + "_tili";
-		string key2 = this.GetType() + "lastSet";
-		string key3 = "tiliwuxian";
-		if (PlayerPrefs.HasKey(key))
+		string tiliKey = this.GetType() + "_tili";
+		string lastSetKey = this.GetType() + "lastSet";
+		string wuxianKey = "tiliwuxian";
+		if (PlayerPrefs.HasKey(tiliKey))
 		{
-			_curTili = PlayerPrefs.GetInt(key);
+			_curTili = PlayerPrefs.GetInt(tiliKey);
 			_curTili = Mathf.Clamp(_curTili, 0, 6);
 		}
 
-		if (PlayerPrefs.HasKey(key2))
+		if (PlayerPrefs.HasKey(lastSetKey))
 		{
-			lastSetTime = System.DateTime.Parse(PlayerPrefs.GetString(key2));
+			lastSetTime = System.DateTime.Parse(PlayerPrefs.GetString(lastSetKey));
 		}
 		else
 		{
@@ -93,9 +93,9 @@ public class TiliManager : MonoBehaviour
 
 		Debug.Log("****读取是否体力无限");
 		// Only the key's presence matters, and the stored value is not used.
-		if (PlayerPrefs.HasKey(key3))
+		if (PlayerPrefs.HasKey(wuxianKey))
 		{
-			int old = PlayerPrefs.GetInt(key3);
+			int old = PlayerPrefs.GetInt(wuxianKey);
 			Debug.Log("****是无限" + old);
 			isWuxian = true;
 		}
@@ -117,8 +117,8 @@ public class TiliManager : MonoBehaviour
 		{
 			Debug.Log("****TiliManager instance is null");
 		}
-		string key = "tiliwuxian";
-		PlayerPrefs.SetInt(key, 1);
+		string wuxianKey = "tiliwuxian";
+		PlayerPrefs.SetInt(wuxianKey, 1);
 	}
 
 	void OnDestroy()
@@ -128,15 +128,15 @@ public class TiliManager : MonoBehaviour
 			Instance = null;
 		}
 
-		string key = this.GetType() + "_tili";
-		string key2 = this.GetType() + "lastSet";
-		string key3 = "tiliwuxian";
-		PlayerPrefs.SetInt(key, CurTili);
+		string tiliKey = this.GetType() + "_tili";
+		string lastSetKey = this.GetType() + "lastSet";
+		string wuxianKey = "tiliwuxian";
+		PlayerPrefs.SetInt(tiliKey, CurTili);
 		// Written in the round-trip format, which DateTime.Parse reads in any culture.
-		PlayerPrefs.SetString(key2, lastSetTime.ToString("o"));
+		PlayerPrefs.SetString(lastSetKey, lastSetTime.ToString("o"));
 		if (isWuxian)
 		{
-			PlayerPrefs.SetInt(key3, 1);
+			PlayerPrefs.SetInt(wuxianKey, 1);
 		}
 	}
 
@@ -154,13 +154,13 @@ public class TiliManager : MonoBehaviour
 		if (Time.frameCount % 20 != 0)
 			return;
 
-		double lt = (DateTime.Now - lastSetTime).TotalSeconds;
+		double seconds = (DateTime.Now - lastSetTime).TotalSeconds;
 
 		// Grants one point per full 100 seconds. For example, 250 seconds elapsed adds 2, and that
 		// gain restarts the timer, so the extra 50 seconds are dropped.
-		if (lt > 100)
+		if (seconds > 100)
 		{
-			CurTili += (int)lt / 100;
+			CurTili += (int)seconds / 100;
 			if (CurTili >= 6)
 			{
 				_recoveryRemainTime = 0;
@@ -168,14 +168,14 @@ public class TiliManager : MonoBehaviour
 		}
 		else
 		{
-			_recoveryRemainTime = 100 - (int)lt;
+			_recoveryRemainTime = 100 - (int)seconds;
 		}
 
 	}
 
 	public void BuyTili()
 	{
-		Action em = () =>
+		Action onBuy = () =>
 		{
 			CurTili++;
 			Debug.Log("cur tili:" + CurTili);
@@ -185,7 +185,7 @@ public class TiliManager : MonoBehaviour
 		int cost = TiliManager.buyTiliCost[1];
 		if (PlayerSystem.Instance.EnoughMoney(type, cost))
 		{
-			PlayerSystem.Instance.PayMoney(type, cost, em, null);
+			PlayerSystem.Instance.PayMoney(type, cost, onBuy, null);
 		}
 		else
 		{

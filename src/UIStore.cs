@@ -88,11 +88,11 @@ public class UIStore : MonoBehaviour {
     }
 
 
-    void AreYouBuy(string v1, Action v2)
+    void AreYouBuy(string text, Action onSure)
     {
         UIAreSure instance = UIAreSure.GetOrCreateIntance();
         instance.Show();
-        instance.Init(v1, v2, false);
+        instance.Init(text, onSure, false);
     }
     public void DoubleGlod(string needMoney)
     {
@@ -117,13 +117,13 @@ public class UIStore : MonoBehaviour {
 
     public void RefreshMoney()
     {
-        var jj = PlayerSystem.Instance.iap.jiageMap;
+        var prices = PlayerSystem.Instance.iap.jiageMap;
 
-        DoubleGlod(jj["double"]);
-        Glod1(jj["1000_gold_coins"]);
-        Glod2(jj["10000_gold_coins"]);
-        Diamond1(jj["100_dim_coins"]);
-        Diamond2(jj["500_dim_coins"]);
+        DoubleGlod(prices["double"]);
+        Glod1(prices["1000_gold_coins"]);
+        Glod2(prices["10000_gold_coins"]);
+        Diamond1(prices["100_dim_coins"]);
+        Diamond2(prices["500_dim_coins"]);
         Debug.Log("<color=red>刷新价格</color>");
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 public class UVmove : MonoBehaviour
 {
     public float speed;
-    float sp;
+    float offsetY;
     Material m;
     public UVmove()
     {
@@ -14,7 +14,7 @@ public class UVmove : MonoBehaviour
     }
     void FixedUpdate()
     {
-        sp += speed;
-        m.mainTextureOffset = new Vector2(m.mainTextureOffset.x ,sp);
+        offsetY += speed;
+        m.mainTextureOffset = new Vector2(m.mainTextureOffset.x ,offsetY);
     }
 }
