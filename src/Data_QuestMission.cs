@@ -139,7 +139,7 @@ public class Data_QuestMission_RunMeter : Data_QuestMission{
     public int GetNum() {
         return num;
     }
-    public int lastCur() {
+    public int LastCur() {
         return cur;
     }
     public int GetCur() {
